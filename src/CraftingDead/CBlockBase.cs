@@ -1,0 +1,10 @@
+namespace CraftingDead
+{
+    /// <summary>
+    /// Empty abstract base.
+    /// </summary>
+    public abstract class CBlockBase
+    {
+        
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace CraftingDead
+{
+    /// <summary>
+    /// Empty placeholder; nothing else in the shown code refers to it.
+    /// </summary>
+    public class CWeaponManager : CMonoBehaviour
+    {
+        #region Unity methods
+
+        private void Start()
+        {
+        }
+
+        private void Update()
+        {
+        }
+
+        #endregion
+    }
+}
