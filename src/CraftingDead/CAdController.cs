@@ -37,6 +37,12 @@ namespace CraftingDead
         /// </summary>
         private bool inMenuOrGamePaused { get { return MonoSingleton<CInGameController>.IsNull || MonoSingleton<CInGameController>.GetInstance().paused; } }
 
+        public override void OnLoaded()
+        {
+            base.OnLoaded();
+            Init();
+        }
+
         public void Init()
         {
             // lastAdTime of -1 means the first ad was already reached in an earlier session.

@@ -34,60 +34,60 @@ namespace CraftingDead
     /// </summary>
     /// 
     private static readonly Dictionary<EBlockType, CBlockDataBase> blocks = new Dictionary<EBlockType, CBlockDataBase> {
-            {EBlockType.Stones, new C1TextureBlockData(new CPosition2(0, 3), blockDropVolume : 40.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.Ground, new C1TextureBlockData(new CPosition2(1, 0), blockDropVolume : 10.0f, isCreative : true, isHardBlock : false, damage:3)},
+            {EBlockType.Stones, new C1TextureBlockData(new CPosition2(0, 3), pEndurance : 40, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.Ground, new C1TextureBlockData(new CPosition2(1, 0), pEndurance : 10, pIsSolid : true, pTransparent : false, pRange:3)},
 
-            {EBlockType.HalfStone, new C1HalfTextureBlockData(new CPosition2(0, 3), blockDropVolume : 40.0f, isCreative : true, isHardBlock : true, damage:3)},
-            {EBlockType.StairStone, new C1StairTextureBlockData(new CPosition2(0, 3), blockDropVolume : 40.0f, isCreative : true, isHardBlock : true, damage:3)},
+            {EBlockType.HalfStone, new C1HalfTextureBlockData(new CPosition2(0, 3), pEndurance : 40, pIsSolid : true, pTransparent : true, pRange:3)},
+            {EBlockType.StairStone, new C1StairTextureBlockData(new CPosition2(0, 3), pEndurance : 40, pIsSolid : true, pTransparent : true, pRange:3)},
             
-            {EBlockType.StairBigOak, new C1StairTextureBlockData(new CPosition2(0, 5), blockDropVolume : 30.0f, isCreative : true, isHardBlock : true, damage:3)},
+            {EBlockType.StairBigOak, new C1StairTextureBlockData(new CPosition2(0, 5), pEndurance : 30, pIsSolid : true, pTransparent : true, pRange:3)},
 
-            {EBlockType.Leafs1, new C1TextureBlockData(new CPosition2(1, 1), blockDropVolume : 1.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.Leafs2, new C1TextureBlockData(new CPosition2(2, 1), blockDropVolume : 1.0f, isCreative : true, isHardBlock : true, damage:3)},
-            {EBlockType.Leafs3, new C1TextureBlockData(new CPosition2(3, 1), blockDropVolume : 1.0f, isCreative : true, isHardBlock : false, damage:3)},
+            {EBlockType.Leafs1, new C1TextureBlockData(new CPosition2(1, 1), pEndurance : 1, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.Leafs2, new C1TextureBlockData(new CPosition2(2, 1), pEndurance : 1, pIsSolid : true, pTransparent : true, pRange:3)},
+            {EBlockType.Leafs3, new C1TextureBlockData(new CPosition2(3, 1), pEndurance : 1, pIsSolid : true, pTransparent : false, pRange:3)},
 
-            {EBlockType.Grass, new C3TexturesBlockData(new CPosition2(1, 1), new CPosition2(0, 0), new CPosition2(1, 0), blockDropVolume : 5.0f, isCreative : true, isHardBlock : false, damage:3)},
+            {EBlockType.Grass, new C3TexturesBlockData(new CPosition2(1, 1), new CPosition2(0, 0), new CPosition2(1, 0), pEndurance : 5, pIsSolid : true, pTransparent : false, pRange:3)},
 
-            {EBlockType.Oak, new C3TexturesBlockData(new CPosition2(3, 0), new CPosition2(2, 0), new CPosition2(3, 0), blockDropVolume : 10.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.BigOak, new C3TexturesBlockData(new CPosition2(1, 4), new CPosition2(0, 4), new CPosition2(1, 4), blockDropVolume : 10.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.Birch, new C3TexturesBlockData(new CPosition2(3, 4), new CPosition2(2, 4), new CPosition2(3, 4), blockDropVolume : 10.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.TreeJungle, new C3TexturesBlockData(new CPosition2(5, 4), new CPosition2(4, 4), new CPosition2(5, 4), blockDropVolume : 10.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.Spruce, new C3TexturesBlockData(new CPosition2(7, 4), new CPosition2(6, 4), new CPosition2(7, 4), blockDropVolume : 10.0f, isCreative : true, isHardBlock : false, damage:3)},
+            {EBlockType.Oak, new C3TexturesBlockData(new CPosition2(3, 0), new CPosition2(2, 0), new CPosition2(3, 0), pEndurance : 10, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.BigOak, new C3TexturesBlockData(new CPosition2(1, 4), new CPosition2(0, 4), new CPosition2(1, 4), pEndurance : 10, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.Birch, new C3TexturesBlockData(new CPosition2(3, 4), new CPosition2(2, 4), new CPosition2(3, 4), pEndurance : 10, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.TreeJungle, new C3TexturesBlockData(new CPosition2(5, 4), new CPosition2(4, 4), new CPosition2(5, 4), pEndurance : 10, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.Spruce, new C3TexturesBlockData(new CPosition2(7, 4), new CPosition2(6, 4), new CPosition2(7, 4), pEndurance : 10, pIsSolid : true, pTransparent : false, pRange:3)},
 
-            {EBlockType.DarkMaterial, new C1TextureBlockData (new CPosition2(1, 3), blockDropVolume : 15.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.Sapphire, new C1TextureBlockData (new CPosition2(2, 3), blockDropVolume : 30.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.Smaragd, new C1TextureBlockData (new CPosition2(3, 3), blockDropVolume : 60.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.Gold, new C1TextureBlockData(new CPosition2(0, 2), blockDropVolume : 100.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.Lava, new C1TextureBlockData(new CPosition2(1, 2), blockDropVolume : 200.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.RedBrick, new C1TextureBlockData(new CPosition2(2, 2), blockDropVolume : 500.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.GreyBrick, new C1TextureBlockData(new CPosition2(3, 2), blockDropVolume : 1000.0f, isCreative : true, isHardBlock : false, damage:3)},
+            {EBlockType.DarkMaterial, new C1TextureBlockData (new CPosition2(1, 3), pEndurance : 15, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.Sapphire, new C1TextureBlockData (new CPosition2(2, 3), pEndurance : 30, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.Smaragd, new C1TextureBlockData (new CPosition2(3, 3), pEndurance : 60, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.Gold, new C1TextureBlockData(new CPosition2(0, 2), pEndurance : 100, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.Lava, new C1TextureBlockData(new CPosition2(1, 2), pEndurance : 200, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.RedBrick, new C1TextureBlockData(new CPosition2(2, 2), pEndurance : 500, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.GreyBrick, new C1TextureBlockData(new CPosition2(3, 2), pEndurance : 1000, pIsSolid : true, pTransparent : false, pRange:3)},
 
-            {EBlockType.Clay, new C1TextureBlockData(new CPosition2(5, 0), blockDropVolume : 200.0f, isCreative : true, isHardBlock : false, damage:3)},
+            {EBlockType.Clay, new C1TextureBlockData(new CPosition2(5, 0), pEndurance : 200, pIsSolid : true, pTransparent : false, pRange:3)},
 
-            {EBlockType.Bookshelf, new C3TexturesBlockData(new CPosition2(4, 0), new CPosition2(4, 5), new CPosition2(4, 5), blockDropVolume : 10.0f, isCreative : true, isHardBlock : false, damage:3)},
+            {EBlockType.Bookshelf, new C3TexturesBlockData(new CPosition2(4, 0), new CPosition2(4, 5), new CPosition2(4, 5), pEndurance : 10, pIsSolid : true, pTransparent : false, pRange:3)},
 
-            {EBlockType.Melon, new C3TexturesBlockData(new CPosition2(8, 3), new CPosition2(7, 3), new CPosition2(8, 3), blockDropVolume : 5.0f, isCreative : true, isHardBlock : false, damage:3)},
+            {EBlockType.Melon, new C3TexturesBlockData(new CPosition2(8, 3), new CPosition2(7, 3), new CPosition2(8, 3), pEndurance : 5, pIsSolid : true, pTransparent : false, pRange:3)},
 
-            {EBlockType.PlankBigOak, new C1TextureBlockData(new CPosition2(0, 5), blockDropVolume : 30.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.PlankBirch, new C1TextureBlockData(new CPosition2(1, 5), blockDropVolume : 30.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.PlankJungle, new C1TextureBlockData(new CPosition2(2, 5), blockDropVolume : 30.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.PlankOak, new C1TextureBlockData(new CPosition2(3, 5), blockDropVolume : 30.0f, isCreative : true, isHardBlock : false, damage:3)},
-            {EBlockType.PlankSpruce, new C1TextureBlockData(new CPosition2(4, 5), blockDropVolume : 30.0f, isCreative : true, isHardBlock : false, damage:3)},
+            {EBlockType.PlankBigOak, new C1TextureBlockData(new CPosition2(0, 5), pEndurance : 30, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.PlankBirch, new C1TextureBlockData(new CPosition2(1, 5), pEndurance : 30, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.PlankJungle, new C1TextureBlockData(new CPosition2(2, 5), pEndurance : 30, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.PlankOak, new C1TextureBlockData(new CPosition2(3, 5), pEndurance : 30, pIsSolid : true, pTransparent : false, pRange:3)},
+            {EBlockType.PlankSpruce, new C1TextureBlockData(new CPosition2(4, 5), pEndurance : 30, pIsSolid : true, pTransparent : false, pRange:3)},
 
-            {EBlockType.Hammer, new CGameObjectBlockData("Hammer", blockDropVolume : 10.0f, isCreative : true, isHardBlock : true, damage: 2)},
-            {EBlockType.PickAxe, new CGameObjectBlockData("PickAxe", blockDropVolume : 10.0f, isCreative : true, isHardBlock : true, damage: 4)},
-            {EBlockType.Shovel, new CGameObjectBlockData("Shovel", blockDropVolume : 10.0f, isCreative : true, isHardBlock : true, damage: 3)},
-            {EBlockType.Axe, new CGameObjectBlockData("Axe", blockDropVolume : 10.0f, isCreative : true, isHardBlock : true, damage: 2)},
+            {EBlockType.Hammer, new CGameObjectBlockData("Hammer", pEndurance : 10, pIsSolid : true, pTransparent : true, pRange: 2)},
+            {EBlockType.PickAxe, new CGameObjectBlockData("PickAxe", pEndurance : 10, pIsSolid : true, pTransparent : true, pRange: 4)},
+            {EBlockType.Shovel, new CGameObjectBlockData("Shovel", pEndurance : 10, pIsSolid : true, pTransparent : true, pRange: 3)},
+            {EBlockType.Axe, new CGameObjectBlockData("Axe", pEndurance : 10, pIsSolid : true, pTransparent : true, pRange: 2)},
 
      //      DIAGONAL
 
-            {EBlockType.Deadbush, new C1DiagonalTexturesBlockData(new CPosition2(0, 7), blockDropVolume : 1.0f, isCreative : false, isHardBlock : true, damage: 3)},
-            {EBlockType.SaplingOak, new C1DiagonalTexturesBlockData(new CPosition2(2, 7), blockDropVolume : 1.0f, isCreative : false, isHardBlock : true, damage: 3)},
-            {EBlockType.WheatStage4, new C1DiagonalTexturesBlockData(new CPosition2(3, 7), blockDropVolume : 1.0f, isCreative : false, isHardBlock : true, damage:3)},
-            {EBlockType.WheatStage6, new C1DiagonalTexturesBlockData(new CPosition2(4, 7), blockDropVolume : 1.0f, isCreative : false, isHardBlock : true, damage: 3)},
-            {EBlockType.WheatStage7, new C1DiagonalTexturesBlockData(new CPosition2(5, 7), blockDropVolume : 1.0f, isCreative : false, isHardBlock : true, damage: 3)},
-            {EBlockType.MushroomBrown, new C1DiagonalTexturesBlockData(new CPosition2(4, 9), blockDropVolume : 1.0f, isCreative : false, isHardBlock : true, damage: 3)},
-            {EBlockType.MushroomRed, new C1DiagonalTexturesBlockData(new CPosition2(5, 9), blockDropVolume : 1.0f, isCreative : false, isHardBlock : true, damage: 3)},
+            {EBlockType.Deadbush, new C1DiagonalTexturesBlockData(new CPosition2(0, 7), pEndurance : 1, pIsSolid : false, pTransparent : true, pRange: 3)},
+            {EBlockType.SaplingOak, new C1DiagonalTexturesBlockData(new CPosition2(2, 7), pEndurance : 1, pIsSolid : false, pTransparent : true, pRange: 3)},
+            {EBlockType.WheatStage4, new C1DiagonalTexturesBlockData(new CPosition2(3, 7), pEndurance : 1, pIsSolid : false, pTransparent : true, pRange:3)},
+            {EBlockType.WheatStage6, new C1DiagonalTexturesBlockData(new CPosition2(4, 7), pEndurance : 1, pIsSolid : false, pTransparent : true, pRange: 3)},
+            {EBlockType.WheatStage7, new C1DiagonalTexturesBlockData(new CPosition2(5, 7), pEndurance : 1, pIsSolid : false, pTransparent : true, pRange: 3)},
+            {EBlockType.MushroomBrown, new C1DiagonalTexturesBlockData(new CPosition2(4, 9), pEndurance : 1, pIsSolid : false, pTransparent : true, pRange: 3)},
+            {EBlockType.MushroomRed, new C1DiagonalTexturesBlockData(new CPosition2(5, 9), pEndurance : 1, pIsSolid : false, pTransparent : true, pRange: 3)},
         };
 
     /// <summary>
@@ -162,9 +162,8 @@ namespace CraftingDead
         };
 
     /// <summary>
-    /// Only the four tools have an entry. DamageInfo is a reference type here, since the getter can
-    /// return null. GetWeaponDamageInfo hands out these stored instances, so altering a returned
-    /// object changes it for all later callers.
+    /// Only the four tools have an entry. DamageInfo is a struct, so GetWeaponDamageInfo hands out
+    /// copies and altering a returned value leaves the stored entry as it is.
     /// </summary>
     private static readonly Dictionary<EBlockType, DamageInfo> weaponDamages = new Dictionary<EBlockType, DamageInfo> {
             {EBlockType.Hammer, new DamageInfo(1, 1, 4, 2, 0.15f)},
@@ -325,11 +324,10 @@ namespace CraftingDead
 		{
 			DamageInfo lData;
 
-			// Null for every kind other than the four tools, so callers must check the result
-			// before use.
+			// An all-zero DamageInfo for every kind other than the four tools.
 			if ( weaponDamages.TryGetValue ( pWeapon, out lData ) ) return lData;
 
-			return null;
+			return default(DamageInfo);
 		}
 	}
 

@@ -1,6 +1,7 @@
 namespace CraftingDead {
 
 using System.Collections.Generic;
+using SolvoTix;
 using UnityEngine;
 
 /// <summary>

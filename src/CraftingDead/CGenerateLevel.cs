@@ -257,19 +257,19 @@ namespace CraftingDead
 					for (int y = 0; y < maxY; y++)
 					{
 						CPosition3 localPos = new CPosition3(x, y, z);
-						if (!world.IsPositionInWorld(localPos))
+						if (!world.IsPositionInWorld(localPos + pChunk.position))
 						{
 							continue;
 						}
 
-						EBlockType type = Random.value < 0.5f ? EBlockType.DirtCover : EBlockType.Stones;
+						EBlockType type = Random.value < 0.5f ? EBlockType.Ground : EBlockType.Stones;
 						pChunk.AddBlock(type, localPos, EDirection.Front);
 					}
 					if (pGeneratePlants)
 					{
 						if (Random.value < grassProbability)
 						{
-							GenerateRandomPlant(x, maxY, z);
+							GenerateRandomPlant(pChunk.position.x + x, pChunk.position.y + maxY, pChunk.position.z + z);
 						}
 					}
 				}

@@ -1,5 +1,6 @@
 namespace CraftingDead {
 
+using SolvoTix;
 using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
 using System;

@@ -188,7 +188,7 @@ namespace CraftingDead
     // yields 0, 0.5, and so on up to 100.
     float yieldEvery = (count - 1) / 100f;
 
-    failedChunks = null;
+    failedChunks = new List<CPosition3>();
 
     for(int i=0;i<count;i++)
     {
@@ -255,8 +255,8 @@ namespace CraftingDead
 
 
   /// <summary>
-  /// A missing chunk file leaves the chunk untouched. Stored keys are relative to the chunk, and k
-  /// and v are read as parallel arrays of k's length.
+  /// A missing chunk file is added to failedChunks for regeneration. Stored keys are relative to
+  /// the chunk, and k and v are read as parallel arrays of k's length.
   /// </summary>
   public void LoadChunk(CWorld pWorld, CPosition3 pChunkPosition)
   {
@@ -264,6 +264,7 @@ namespace CraftingDead
 
     if(File.Exists(vSaveFile) == false)
     {
+      failedChunks.Add(pChunkPosition);
       return;
     }
 

@@ -171,7 +171,7 @@ public class CZombie : CNpcBase {
             // Moves only while the player is more than 1.5 away on X or Z, so it stops about at
             // striking distance.
             if (pd.x > minMovement || pd.x < -minMovement || 
-                pd.z > minMovement || pd.z < -minMovement) MoveForward();
+                pd.z > minMovement || pd.z < -minMovement) MoveForward(true);
         } else {
             MoveForward(false);
         }

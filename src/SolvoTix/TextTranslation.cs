@@ -39,6 +39,7 @@ namespace SolvoTix {
 			// The fallback table is always English, whatever the system language is.
 			defaultTranslationData = new CTranslationData();
 			defaultTranslationData.Load("en");
+			SetLanguage(null);
 		}
 
 
