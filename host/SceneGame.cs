@@ -69,7 +69,7 @@ public static partial class Scenes
 		for (int i = 0; i < 8; i++)
 		{
 			int tIndex = i;
-			tAmounts[i] = Place(Button("Slot" + i, tBar, null, () => tBottomBar.ButtonSlotAction(tIndex)).gameObject, 290 + 100 * i, 50, 100, 100).GetComponent<Text>();
+			tAmounts[i] = Place(Button("Slot" + i, tBar, null, () => tBottomBar.ButtonSlotAction(tIndex)).gameObject, 100 * i - 350, 0, 100, 100).GetComponent<Text>();
 			tIcons[i] = Add<Image>(Ui("Icon", tAmounts[i].gameObject));
 			tMarks[i] = Ui("Selected", tAmounts[i].gameObject);
 		}

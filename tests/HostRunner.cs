@@ -61,6 +61,16 @@ sealed class HostRunner
 	}
 
 	/// <summary>
+	/// From the main menu, makes a world of the mode, name and size slider value (4 gives 17 x 17), and
+	/// waits until it is ready; survival's first-start help is closed.
+	/// </summary>
+	public string NewWorld(bool pSurvival, string pName = "", int pSize = 4)
+	{
+		return this.Send("click ButtonCreateNewWorld", pSurvival ? "click ToggleSurvival" : "click ToggleCreative", "set SliderWorldSize " + pSize,
+			"set WorldName " + pName, "click ButtonNewGame", "wait 2", pSurvival ? "click ButtonOK" : "", "show");
+	}
+
+	/// <summary>
 	/// A whole run: the commands, then the end of the input.
 	/// </summary>
 	public static string Run(string pDataPath, params string[] pCommands)
@@ -73,5 +83,42 @@ sealed class HostRunner
 		foreach (string tCommand in pCommands)
 			this.process.StandardInput.WriteLine(tCommand);
 		this.process.StandardInput.Flush();
+	}
+}
+
+/// <summary>
+/// The game in the test's own process, for what its printed text does not show: a fresh engine with
+/// the host's scenes, driven by the host's commands.
+/// </summary>
+static class InProcess
+{
+	/// <summary>
+	/// Starts on the main menu with its data in pDataPath, or in a new empty folder.
+	/// </summary>
+	public static void Start(string pDataPath = null)
+	{
+		UnityEngine.Engine.Reset();
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", pDataPath ?? Directory.CreateTempSubdirectory("crafting-dead-").FullName);
+		Scenes.Register();
+		UnityEngine.Engine.LoadScene("MainMenu");
+	}
+
+	/// <summary>
+	/// Runs the commands and returns what they printed.
+	/// </summary>
+	public static string Do(params string[] pCommands)
+	{
+		var tOutput = new StringWriter();
+		foreach (string tCommand in pCommands)
+			Host.Commands.Run(tCommand, tOutput);
+		return tOutput.ToString();
+	}
+
+	/// <summary>
+	/// The active component of that type on the object called pName.
+	/// </summary>
+	public static T Find<T>(string pName) where T : UnityEngine.Component
+	{
+		return System.Array.Find(UnityEngine.Object.FindObjectsOfType<T>(), pComponent => pComponent.name == pName);
 	}
 }

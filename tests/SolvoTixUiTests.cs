@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using SolvoTix;
 using UnityEngine;
@@ -15,7 +17,8 @@ public class SolvoTixUiTests
 	public void TextsShowTheSavedValueAndCountDownToTheirEvent()
 	{
 		Reset();
-		PlayerPrefs.SetString("bestScore", "42");
+		// A string saved by an earlier run, in the stand-in's file.
+		File.WriteAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_DATA_PATH"), "PlayerPrefs.json"), "{\"bestScore\":\"s:42\"}");
 		Text saved = null, countdown = null;
 		int finished = 0;
 		var done = new UnityEvent();

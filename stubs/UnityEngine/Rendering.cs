@@ -52,7 +52,6 @@ namespace UnityEngine
 	{
 		Material own;
 
-		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get; set; }
 		public Material material
 		{
@@ -98,9 +97,6 @@ namespace UnityEngine
 		public override int width { get => base.width; set { } }
 		public override int height { get => base.height; set { } }
 
-		public Color GetPixel(int x, int y) => pixels[y * width + x];
-		public void SetPixel(int x, int y, Color color) => pixels[y * width + x] = color;
-		public Color[] GetPixels() => (Color[])pixels.Clone();
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
 		{
 			Color[] r = new Color[blockWidth * blockHeight];
@@ -116,11 +112,7 @@ namespace UnityEngine
 	{
 		Sprite() { }
 
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, pivot = pivot };
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite();
 	}
 
 	public sealed class RenderSettings : Object

@@ -19,7 +19,7 @@ namespace UnityEngine
 		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
 	}
 
-	public enum CursorLockMode { None, Locked, Confined }
+	public enum CursorLockMode { None, Locked }
 
-	public enum CursorMode { Auto, ForceSoftware }
+	public enum CursorMode { Auto }
 }
