@@ -12,6 +12,7 @@ namespace Host
 		{
 			Scenes.Register();
 			Engine.LoadScene("MainMenu");
+			Engine.Frame();
 			string tLine;
 			while (!Engine.quitRequested && (tLine = Console.ReadLine()) != null && Commands.Run(tLine, Console.Out))
 			{

@@ -71,6 +71,52 @@ sealed class HostRunner
 	}
 
 	/// <summary>
+	/// Looks straight down and taps, a hand's pace apart, until the block under the player is gone (at
+	/// most 60 taps); returns what `show` prints then.
+	/// </summary>
+	public string Mine()
+	{
+		string tFirst = Look(this.Send("drag 0 -900")), tNow = tFirst;
+		for (int i = 0; i < 60 && tNow == tFirst; i++)
+			tNow = Look(this.Send("touch 640 360 0.3"));
+		return this.Send("show");
+	}
+
+	/// <summary>
+	/// Looks 40 degrees down and taps to build, turning a quarter right while the tap places nothing
+	/// (a cell in the player, out of reach); returns the block looked at, the block placed, and the turns.
+	/// </summary>
+	public int[][] Place()
+	{
+		string tBefore = Look(this.Send("drag 0 -900", "drag 0 500"));
+		for (int i = 0; i < 4; i++)
+		{
+			string tAfter = Look(this.Send("touch 640 360"));
+			if (tAfter != tBefore)
+				return new[] { Block(tBefore), Block(tAfter), new[] { i } };
+			tBefore = Look(this.Send("drag 900 0"));
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The last `look` answer in pOutput.
+	/// </summary>
+	public static string Look(string pOutput)
+	{
+		return pOutput.Substring(pOutput.LastIndexOf("look: "));
+	}
+
+	/// <summary>
+	/// The block x, y, z in the last `look` answer of pOutput.
+	/// </summary>
+	public static int[] Block(string pOutput)
+	{
+		string[] tWords = Look(pOutput).Split(' ');
+		return new[] { int.Parse(tWords[2]), int.Parse(tWords[3]), int.Parse(tWords[4]) };
+	}
+
+	/// <summary>
 	/// A whole run: the commands, then the end of the input.
 	/// </summary>
 	public static string Run(string pDataPath, params string[] pCommands)

@@ -9,9 +9,9 @@ namespace CraftingDead
 			// wandering.
 			if (this.damageHandler.health < this.damageHandler.maxHealth)
 			{
-				// This negates the attacker's world position, not a direction. The target is then
-				// levelled to the animal's own height.
-				Vector3 vector = -this.damageHandler.lastDamageSource.transform.position;
+				// The point mirrored from the attacker through the animal, levelled to the animal's
+				// own height, so it looks away from the attacker.
+				Vector3 vector = 2 * this.transform.position - this.damageHandler.lastDamageSource.position;
 				vector.y = this.transform.position.y;
 				this.transform.LookAt(vector);
 				return;

@@ -11,7 +11,18 @@ namespace UnityEngine
 
 		public Vector3 localPosition { get; set; }
 
-		public Quaternion localRotation { get; set; } = Quaternion.identity;
+		Quaternion rotationL = Quaternion.identity;
+
+		/// <summary>Kept at unit length, as the engine keeps it (CFPSTouchController hands in one with w = 1).</summary>
+		public Quaternion localRotation
+		{
+			get { return rotationL; }
+			set
+			{
+				float m = (float)System.Math.Sqrt(value.x * value.x + value.y * value.y + value.z * value.z + value.w * value.w);
+				rotationL = new Quaternion(value.x / m, value.y / m, value.z / m, value.w / m);
+			}
+		}
 
 		public Vector3 localScale { get; set; } = Vector3.one;
 

@@ -1,0 +1,158 @@
+using System;
+using System.Linq;
+using CraftingDead;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// Jobs 7 and 8: zombies and animals, and the player's death. Over rough ground NPCs can take long to
+/// reach the player, so the tests level a square around it and put NPCs there through the NPC
+/// manager's own spawn call.
+/// </summary>
+public class JobNpcTests
+{
+	[Fact]
+	public void NpcsSpawnByTimerZombiesStrikeAndDieOfHitsAnimalsWanderAndTurnAway()
+	{
+		CInGameController tGame = Survival();
+		// The spawn timer (and the night) bring new NPCs.
+		CNpcBase[] tStart = Object.FindObjectsOfType<CNpcBase>();
+		bool tNew = false;
+		for (int i = 0; i < 150 && !tNew; i++)
+			tNew = InProcess.Do("wait 1") == "" && Object.FindObjectsOfType<CNpcBase>().Except(tStart).Any();
+		Assert.True(tNew);
+		Assert.True(tGame.playerManager.alive);
+
+		// An animal walks on its own, and turns away from whoever hits it.
+		CNpcBase tAnimal = Spawn(tGame, ENpcType.Animal, CNpcBase.EMovingState.Moving, new Vector3(0, 0, 1.5f));
+		Vector3 tFrom = tAnimal.transform.position;
+		InProcess.Do("wait 0.1");
+		Assert.NotEqual(tFrom, tAnimal.transform.position);
+		Hit(tAnimal.transform);
+		Assert.True(tAnimal.damageHandler.health < tAnimal.damageHandler.maxHealth);
+		Assert.True(Vector3.Dot(tAnimal.transform.forward, tAnimal.transform.position - Camera.main.transform.position) > 0);
+
+		// A zombie chases and strikes: 5 to 10, all of it with no armor.
+		CNpcBase tZombie = Spawn(tGame, ENpcType.Zombie, CNpcBase.EMovingState.Standing, new Vector3(-3, 0, -3));
+		int tHealth = tGame.playerManager.damageHandler.health, tStruck = tHealth;
+		for (int i = 0; i < 300 && tStruck == tHealth; i++)
+			tStruck = InProcess.Do("wait 0.1").Length + tGame.playerManager.damageHandler.health;
+		Assert.InRange(tHealth - tStruck, 5, 10);
+		// Each hit knocks it back, until it dies and goes.
+		for (int i = 0; i < 60 && tZombie.damageHandler.alive; i++)
+		{
+			int tBefore = tZombie.damageHandler.health;
+			float tDistance = Hit(tZombie.transform);
+			if (tZombie.damageHandler.health < tBefore && tZombie.damageHandler.alive)
+				Assert.True(Flat(tZombie.transform) > tDistance);
+		}
+		Assert.True(tZombie.damageHandler.dead);
+		InProcess.Do("wait 2");
+		Assert.True(tZombie == null);
+	}
+
+	[Fact]
+	public void AtZeroHealthTheDeathMenuOffersRespawnLoadAndTheMainMenu()
+	{
+		CInGameController tGame = Survival();
+		// A piece picked up, as mining gives it.
+		tGame.playerManager.AddPiece(EBlockType.Stones);
+		Assert.Contains("Health: 0\n", Die(tGame));
+		string tLoad = InProcess.Do("click ButtonLoadGame", "show");
+		Assert.Contains("menu: LoadGameDeathMenu", tLoad);
+		Assert.Contains("ButtonLoadWorld_Default World: Default World", tLoad);
+		Assert.Contains("menu: DeathMenu", InProcess.Do("click ButtonBack", "show"));
+		string tRespawn = InProcess.Do("click ButtonRespawn", "show");
+		Assert.Contains("menu: InGameMenu", tRespawn);
+		Assert.Contains("Health: 100\n", tRespawn);
+		Assert.Contains("Slot0: \n", tRespawn);
+		Assert.Empty(tGame.inventory.itemsAll);
+		Assert.Contains("menu: DeathMenu", Die(tGame));
+		Assert.Contains("menu: (none)\nTitle: Crafting Dead", InProcess.Do("click ButtonMainMenu", "show"));
+	}
+
+	/// <summary>
+	/// Top of the levelled ground.
+	/// </summary>
+	private static int ground;
+
+	/// <summary>
+	/// A new 65 x 65 survival world, its help closed, with the ground levelled five blocks around the
+	/// player (the top block under its feet, air above) inside a trench three deep that NPCs from
+	/// outside cannot climb.
+	/// </summary>
+	private static CInGameController Survival()
+	{
+		InProcess.Start();
+		InProcess.Do("click ButtonCreateNewWorld", "click ToggleSurvival", "click ButtonNewGame", "wait 2", "click ButtonOK");
+		CInGameController tGame = CInGameController.Instance;
+		ground = tGame.world.GetHeight(0, 0) - 1;
+		for (int x = -7; x <= 7; x++)
+			for (int z = -7; z <= 7; z++)
+			{
+				bool tInside = Math.Abs(x) <= 5 && Math.Abs(z) <= 5;
+				if (tInside)
+					tGame.world.CreateBlock(EBlockType.Stones, x, ground, z, true, true);
+				for (int y = tInside ? ground + 1 : ground - 2; y < ground + 9; y++)
+					if (tGame.world.GetBlock(x, y, z) != null)
+						tGame.world.RemoveBlock(x, y, z);
+			}
+		InProcess.Do("wait 0.1");
+		return tGame;
+	}
+
+	/// <summary>
+	/// An NPC on the levelled ground at pAt from the player (who stands at the world's centre).
+	/// </summary>
+	private static CNpcBase Spawn(CInGameController pGame, ENpcType pType, CNpcBase.EMovingState pState, Vector3 pAt)
+	{
+		Vector3 tAt = pAt + new Vector3(0, ground + 1, 0);
+		pGame.npcManager.GenerateNPC(pType, tAt, Quaternion.identity, pState);
+		return Array.Find(Object.FindObjectsOfType<CNpcBase>(), pNpc => pNpc.transform.position == tAt);
+	}
+
+	/// <summary>
+	/// Turns the view onto the middle of pTarget and taps; returns its distance along the ground right after the tap.
+	/// </summary>
+	private static float Hit(Transform pTarget)
+	{
+		Transform tCamera = Camera.main.transform;
+		Vector3 tWay = pTarget.position + Vector3.up - tCamera.position;
+		InProcess.Do(FormattableString.Invariant($"drag {Turn(Math.Atan2(tWay.x, tWay.z), tCamera.eulerAngles.y)} {-Turn(Math.Atan2(-tWay.y, new Vector2(tWay.x, tWay.z).magnitude), tCamera.eulerAngles.x)}"),
+			"touch 640 360");
+		float tDistance = Flat(pTarget);
+		InProcess.Do("wait 0.2");
+		return tDistance;
+	}
+
+	/// <summary>
+	/// Distance from the player along the ground.
+	/// </summary>
+	private static float Flat(Transform pTarget)
+	{
+		Vector3 tWay = pTarget.position - Camera.main.transform.position;
+		return new Vector2(tWay.x, tWay.z).magnitude;
+	}
+
+	/// <summary>
+	/// Pixels to drag to turn from pFrom degrees to pTo radians.
+	/// </summary>
+	private static double Turn(double pTo, float pFrom)
+	{
+		return ((pTo * 180 / Math.PI - pFrom + 540) % 360 - 180) * 10;
+	}
+
+	/// <summary>
+	/// Three zombies come up to the player; returns what `show` prints once the death menu opens.
+	/// </summary>
+	private static string Die(CInGameController pGame)
+	{
+		for (int i = 0; i < 3; i++)
+			Spawn(pGame, ENpcType.Zombie, CNpcBase.EMovingState.Standing, new Vector3(i - 1, 0, 3));
+		string tShow = "";
+		for (int i = 0; i < 120 && !tShow.Contains("menu: DeathMenu"); i++)
+			tShow = InProcess.Do("wait 1", "show");
+		return tShow;
+	}
+}
