@@ -25,7 +25,7 @@ namespace Host
 			{
 				switch (tArgs[0])
 				{
-					case "click": Click(tArgs[1], pOut); break;
+					case "click": Click(string.Join(" ", tArgs, 1, tArgs.Length - 1), pOut); break;
 					case "set": Set(tArgs[1], string.Join(" ", tArgs, 2, tArgs.Length - 2), pOut); break;
 					case "key":
 						Input.PressKey(Enum.Parse<KeyCode>(tArgs[1], true));

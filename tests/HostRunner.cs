@@ -72,29 +72,32 @@ sealed class HostRunner
 
 	/// <summary>
 	/// Looks straight down and taps, a hand's pace apart, until the block under the player is gone (at
-	/// most 60 taps); returns what `show` prints then.
+	/// most 60 taps); returns what `show` prints a second later.
 	/// </summary>
 	public string Mine()
 	{
 		string tFirst = Look(this.Send("drag 0 -900")), tNow = tFirst;
 		for (int i = 0; i < 60 && tNow == tFirst; i++)
 			tNow = Look(this.Send("touch 640 360 0.3"));
-		return this.Send("show");
+		// The player drops into the hole.
+		return this.Send("wait 1", "show");
 	}
 
 	/// <summary>
-	/// Looks 40 degrees down and taps to build, turning a quarter right while the tap places nothing
-	/// (a cell in the player, out of reach); returns the block looked at, the block placed, and the turns.
+	/// Looks 40, then 60 degrees down and taps to build, turning a quarter right while no tap places a
+	/// block (the cell is the player's, or out of reach) or an NPC crosses the view; returns the block
+	/// looked at, the block placed, and the quarter turns.
 	/// </summary>
 	public int[][] Place()
 	{
-		string tBefore = Look(this.Send("drag 0 -900", "drag 0 500"));
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < 8; i++)
 		{
+			string tBefore = Look(this.Send("drag 0 -900", i % 2 == 0 ? "drag 0 500" : "drag 0 300"));
 			string tAfter = Look(this.Send("touch 640 360"));
-			if (tAfter != tBefore)
-				return new[] { Block(tBefore), Block(tAfter), new[] { i } };
-			tBefore = Look(this.Send("drag 900 0"));
+			if (tAfter != tBefore && (tBefore + tAfter).Split("Chunk").Length == 3)
+				return new[] { Block(tBefore), Block(tAfter), new[] { i / 2 } };
+			if (i % 2 == 1)
+				this.Send("drag 900 0");
 		}
 		return null;
 	}
@@ -166,5 +169,35 @@ static class InProcess
 	public static T Find<T>(string pName) where T : UnityEngine.Component
 	{
 		return System.Array.Find(UnityEngine.Object.FindObjectsOfType<T>(), pComponent => pComponent.name == pName);
+	}
+
+	/// <summary>
+	/// Top of the levelled ground.
+	/// </summary>
+	public static int ground;
+
+	/// <summary>
+	/// A new 65 x 65 survival world, its help closed, with the ground levelled five blocks around the
+	/// player (the top block under its feet, air above) inside a trench three deep that NPCs from
+	/// outside cannot climb.
+	/// </summary>
+	public static CraftingDead.CInGameController Survival()
+	{
+		InProcess.Start();
+		InProcess.Do("click ButtonCreateNewWorld", "click ToggleSurvival", "click ButtonNewGame", "wait 2", "click ButtonOK");
+		CraftingDead.CInGameController tGame = CraftingDead.CInGameController.Instance;
+		ground = tGame.world.GetHeight(0, 0) - 1;
+		for (int x = -7; x <= 7; x++)
+			for (int z = -7; z <= 7; z++)
+			{
+				bool tInside = Math.Abs(x) <= 5 && Math.Abs(z) <= 5;
+				if (tInside)
+					tGame.world.CreateBlock(CraftingDead.EBlockType.Stones, x, ground, z, true, true);
+				for (int y = tInside ? ground + 1 : ground - 2; y < ground + 9; y++)
+					if (tGame.world.GetBlock(x, y, z) != null)
+						tGame.world.RemoveBlock(x, y, z);
+			}
+		InProcess.Do("wait 0.1");
+		return tGame;
 	}
 }

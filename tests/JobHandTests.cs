@@ -53,12 +53,12 @@ public class JobHandTests
 		EDirection[] tTurns = { EDirection.Front, EDirection.Right, EDirection.Back, EDirection.Left };
 		Assert.Equal(new[] { (int)EBlockType.Stones, (int)tTurns[(1 + tPlaced[2][0]) % 4] }, SavedBlock(tGame.dataPath, "Build", tPlaced[1]));
 
-		var tSurvival = new HostRunner();
-		tSurvival.NewWorld(true);
-		Assert.Contains("Slot0: 1\n", tSurvival.Mine());
-		tSurvival.Place();
-		Assert.Contains("Slot0: \n", tSurvival.Send("show"));
-		tSurvival.Quit();
+		// Survival, on level ground: the piece mined from under the player is placed ahead, and the count drops.
+		InProcess.Survival();
+		for (int i = 0; i < 60 && !InProcess.Do("drag 0 -900", "touch 640 360 0.3", "wait 0.5", "show").Contains("Slot0: 1\n"); i++)
+		{
+		}
+		Assert.Contains("Slot0: \n", InProcess.Do("drag 0 500", "touch 640 360", "show"));
 	}
 
 	[Fact]

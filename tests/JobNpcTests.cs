@@ -7,15 +7,15 @@ using Object = UnityEngine.Object;
 
 /// <summary>
 /// Jobs 7 and 8: zombies and animals, and the player's death. Over rough ground NPCs can take long to
-/// reach the player, so the tests level a square around it and put NPCs there through the NPC
-/// manager's own spawn call.
+/// reach the player, so the tests put NPCs on the levelled square around it through the NPC manager's
+/// own spawn call.
 /// </summary>
 public class JobNpcTests
 {
 	[Fact]
 	public void NpcsSpawnByTimerZombiesStrikeAndDieOfHitsAnimalsWanderAndTurnAway()
 	{
-		CInGameController tGame = Survival();
+		CInGameController tGame = InProcess.Survival();
 		// The spawn timer (and the night) bring new NPCs.
 		CNpcBase[] tStart = Object.FindObjectsOfType<CNpcBase>();
 		bool tNew = false;
@@ -55,7 +55,7 @@ public class JobNpcTests
 	[Fact]
 	public void AtZeroHealthTheDeathMenuOffersRespawnLoadAndTheMainMenu()
 	{
-		CInGameController tGame = Survival();
+		CInGameController tGame = InProcess.Survival();
 		// A piece picked up, as mining gives it.
 		tGame.playerManager.AddPiece(EBlockType.Stones);
 		Assert.Contains("Health: 0\n", Die(tGame));
@@ -73,41 +73,11 @@ public class JobNpcTests
 	}
 
 	/// <summary>
-	/// Top of the levelled ground.
-	/// </summary>
-	private static int ground;
-
-	/// <summary>
-	/// A new 65 x 65 survival world, its help closed, with the ground levelled five blocks around the
-	/// player (the top block under its feet, air above) inside a trench three deep that NPCs from
-	/// outside cannot climb.
-	/// </summary>
-	private static CInGameController Survival()
-	{
-		InProcess.Start();
-		InProcess.Do("click ButtonCreateNewWorld", "click ToggleSurvival", "click ButtonNewGame", "wait 2", "click ButtonOK");
-		CInGameController tGame = CInGameController.Instance;
-		ground = tGame.world.GetHeight(0, 0) - 1;
-		for (int x = -7; x <= 7; x++)
-			for (int z = -7; z <= 7; z++)
-			{
-				bool tInside = Math.Abs(x) <= 5 && Math.Abs(z) <= 5;
-				if (tInside)
-					tGame.world.CreateBlock(EBlockType.Stones, x, ground, z, true, true);
-				for (int y = tInside ? ground + 1 : ground - 2; y < ground + 9; y++)
-					if (tGame.world.GetBlock(x, y, z) != null)
-						tGame.world.RemoveBlock(x, y, z);
-			}
-		InProcess.Do("wait 0.1");
-		return tGame;
-	}
-
-	/// <summary>
 	/// An NPC on the levelled ground at pAt from the player (who stands at the world's centre).
 	/// </summary>
 	private static CNpcBase Spawn(CInGameController pGame, ENpcType pType, CNpcBase.EMovingState pState, Vector3 pAt)
 	{
-		Vector3 tAt = pAt + new Vector3(0, ground + 1, 0);
+		Vector3 tAt = pAt + new Vector3(0, InProcess.ground + 1, 0);
 		pGame.npcManager.GenerateNPC(pType, tAt, Quaternion.identity, pState);
 		return Array.Find(Object.FindObjectsOfType<CNpcBase>(), pNpc => pNpc.transform.position == tAt);
 	}

@@ -108,9 +108,9 @@ public class JobSessionTests
 	[Fact]
 	public void DragTurnsTheViewWithPitchHeldWithin90DegreesAndWalkMovesThePlayerOverTheGround()
 	{
+		// The editor's flat ground: over hills a step a block high stops the walk.
 		InProcess.Start();
-		InProcess.Do("click ButtonCreateNewWorld", "set SliderWorldSize 4", "click ButtonNewGame", "wait 1");
-		Transform tPlayer = CInGameController.Instance.playerManager.transform, tCamera = Camera.main.transform;
+		Transform tPlayer = NewGame(CCraftingDead.EGameMode.EditorMode, "Walk").playerManager.transform, tCamera = Camera.main.transform;
 		float tYaw = tPlayer.eulerAngles.y;
 		// The default sensitivity turns a tenth of a degree a pixel.
 		InProcess.Do("drag 450 0");
@@ -121,24 +121,16 @@ public class JobSessionTests
 		InProcess.Do("drag 0 2000", "drag 0 -900");
 		Assert.Equal(0, tCamera.forward.y, 2);
 
-		// A step a block high stops the walk: an eighth of a turn while one stands in the way.
 		Vector3 tFrom = tPlayer.position;
-		for (int i = 0; i < 8 && new Vector2(tPlayer.position.x - tFrom.x, tPlayer.position.z - tFrom.z).magnitude < 0.5f; i++)
-			InProcess.Do("walk 0 1 0.4", "drag 450 0");
-		Assert.True(new Vector2(tPlayer.position.x - tFrom.x, tPlayer.position.z - tFrom.z).magnitude >= 0.5f);
-		string tBelow = InProcess.Do("wait 0.5", "drag 0 -900", "look");
-		Assert.Matches(FormattableString.Invariant($"look: Chunk {Mathf.RoundToInt(tPlayer.position.x)} \\d+ {Mathf.RoundToInt(tPlayer.position.z)}"), tBelow);
+		Assert.Matches("look: Chunk 1 0 1\n", InProcess.Do("walk 0 1 0.4", "drag 0 -900", "look"));
+		Assert.Equal(2, (tPlayer.position - tFrom).magnitude, 2);
 	}
 
 	[Fact]
 	public void EditorWorldIsFlatWithoutNpcsAndSavePoiStampsItsBlocksInANewWorldOfItsName()
 	{
 		InProcess.Start();
-		CCraftingDead tSession = MonoSingletonPersistent<CCraftingDead>.Instance;
-		tSession.SetNewGame(CCraftingDead.EGameMode.EditorMode, "Poi", 17);
-		tSession.LoadGameScene();
-		InProcess.Do("wait 1");
-		CInGameController tGame = CInGameController.Instance;
+		CInGameController tGame = NewGame(CCraftingDead.EGameMode.EditorMode, "Poi");
 		for (int x = -8; x <= 8; x++)
 			for (int z = -8; z <= 8; z++)
 				Assert.Equal(1, tGame.world.GetHeight(x, z));
@@ -151,16 +143,26 @@ public class JobSessionTests
 		Assert.True(SpinWait.SpinUntil(() => new FileInfo(tPoi) is { Exists: true, Length: > 0 }, 5000));
 
 		// Each of the four chunk columns of a 17 x 17 world stamps the POI around its centre, at x and z of -4 or 4.
-		tSession.SetNewGame(CCraftingDead.EGameMode.EditorMode, "Poi", 17);
-		tSession.LoadGameScene();
-		InProcess.Do("wait 1");
+		tGame = NewGame(CCraftingDead.EGameMode.EditorMode, "Poi");
 		foreach (int x in new[] { -2, 6 })
 			foreach (int z in new[] { -1, 7 })
 			{
-				CBlock tBlock = CInGameController.Instance.world.GetBlock(x, 1, z);
+				CBlock tBlock = tGame.world.GetBlock(x, 1, z);
 				Assert.Equal(EBlockType.RedBrick, tBlock.type);
 				Assert.Equal(EDirection.Left, tBlock.frontSide);
 			}
+	}
+
+	/// <summary>
+	/// A new 17 x 17 world of the mode and name, through the session's public calls, once it is ready.
+	/// </summary>
+	private static CInGameController NewGame(CCraftingDead.EGameMode pMode, string pName)
+	{
+		CCraftingDead tSession = MonoSingletonPersistent<CCraftingDead>.Instance;
+		tSession.SetNewGame(pMode, pName, 17);
+		tSession.LoadGameScene();
+		InProcess.Do("wait 1");
+		return CInGameController.Instance;
 	}
 
 	/// <summary>
