@@ -84,25 +84,6 @@ sealed class HostRunner
 	}
 
 	/// <summary>
-	/// Looks 40, then 60 degrees down and taps to build, turning a quarter right while no tap places a
-	/// block (the cell is the player's, or out of reach) or an NPC crosses the view; returns the block
-	/// looked at, the block placed, and the quarter turns.
-	/// </summary>
-	public int[][] Place()
-	{
-		for (int i = 0; i < 8; i++)
-		{
-			string tBefore = Look(this.Send("drag 0 -900", i % 2 == 0 ? "drag 0 500" : "drag 0 300"));
-			string tAfter = Look(this.Send("touch 640 360"));
-			if (tAfter != tBefore && (tBefore + tAfter).Split("Chunk").Length == 3)
-				return new[] { Block(tBefore), Block(tAfter), new[] { i / 2 } };
-			if (i % 2 == 1)
-				this.Send("drag 900 0");
-		}
-		return null;
-	}
-
-	/// <summary>
 	/// The last `look` answer in pOutput.
 	/// </summary>
 	public static string Look(string pOutput)
@@ -177,26 +158,29 @@ static class InProcess
 	public static int ground;
 
 	/// <summary>
-	/// A new 65 x 65 survival world, its help closed, with the ground levelled five blocks around the
-	/// player (the top block under its feet, air above) inside a trench three deep that NPCs from
-	/// outside cannot climb.
+	/// A new 65 x 65 world (survival with its help closed, or creative) with the ground levelled five
+	/// blocks around the player (two layers of stone up to the block under its feet, air above, no NPC)
+	/// inside a trench three deep that NPCs from outside cannot climb.
 	/// </summary>
-	public static CraftingDead.CInGameController Survival()
+	public static CraftingDead.CInGameController Level(bool pSurvival)
 	{
 		InProcess.Start();
-		InProcess.Do("click ButtonCreateNewWorld", "click ToggleSurvival", "click ButtonNewGame", "wait 2", "click ButtonOK");
+		InProcess.Do("click ButtonCreateNewWorld", pSurvival ? "click ToggleSurvival" : "", "click ButtonNewGame", "wait 2", pSurvival ? "click ButtonOK" : "", "wait 0.5");
 		CraftingDead.CInGameController tGame = CraftingDead.CInGameController.Instance;
-		ground = tGame.world.GetHeight(0, 0) - 1;
+		ground = UnityEngine.Mathf.RoundToInt(tGame.playerManager.transform.position.y - 1.4f);
 		for (int x = -7; x <= 7; x++)
 			for (int z = -7; z <= 7; z++)
 			{
 				bool tInside = Math.Abs(x) <= 5 && Math.Abs(z) <= 5;
-				if (tInside)
-					tGame.world.CreateBlock(CraftingDead.EBlockType.Stones, x, ground, z, true, true);
+				for (int y = ground - 1; tInside && y <= ground; y++)
+					tGame.world.CreateBlock(CraftingDead.EBlockType.Stones, x, y, z, true, true);
 				for (int y = tInside ? ground + 1 : ground - 2; y < ground + 9; y++)
 					if (tGame.world.GetBlock(x, y, z) != null)
 						tGame.world.RemoveBlock(x, y, z);
 			}
+		foreach (CraftingDead.CNpcBase tNpc in UnityEngine.Object.FindObjectsOfType<CraftingDead.CNpcBase>())
+			if (Math.Abs(tNpc.transform.position.x) < 9 && Math.Abs(tNpc.transform.position.z) < 9)
+				UnityEngine.Object.Destroy(tNpc.gameObject);
 		InProcess.Do("wait 0.1");
 		return tGame;
 	}

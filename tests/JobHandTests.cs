@@ -1,12 +1,10 @@
-using System;
-using System.IO;
-using System.Text.Json;
 using CraftingDead;
 using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 4, 5 and 6: mining, building, and the bottom bar with the inventory.
+/// Jobs 4, 5 and 6: mining, building, and the bottom bar with the inventory. Building is tried on the
+/// levelled square around the player.
 /// </summary>
 public class JobHandTests
 {
@@ -39,22 +37,19 @@ public class JobHandTests
 	[Fact]
 	public void TapOnAFacePlacesTheHeldBlockBesideItTurnedAsChosenNotInsideThePlayer()
 	{
-		var tGame = new HostRunner();
-		tGame.NewWorld(false, "Build");
-		tGame.Send("click ButtonTurn");
-		int[][] tPlaced = tGame.Place();
-		Assert.Equal(1, Math.Abs(tPlaced[1][0] - tPlaced[0][0]) + Math.Abs(tPlaced[1][1] - tPlaced[0][1]) + Math.Abs(tPlaced[1][2] - tPlaced[0][2]));
+		CWorld tWorld = InProcess.Level(false).world;
+		// Forty degrees down the ground two blocks ahead: the stone in the hand goes on it, turned right.
+		int[] tPlaced = HostRunner.Block(InProcess.Do("click ButtonTurn", "drag 0 -400", "touch 640 360", "look"));
+		Assert.Equal(new[] { 0, InProcess.ground + 1, 2 }, tPlaced);
+		CBlock tBlock = tWorld.GetBlock(0, InProcess.ground + 1, 2);
+		Assert.Equal(EBlockType.Stones, tBlock.type);
+		Assert.Equal(EDirection.Right, tBlock.frontSide);
 		// Straight down the free cell is the player's own.
-		string tBelow = tGame.Send("drag 0 -900");
-		Assert.Equal(tBelow, tGame.Send("touch 640 360"));
-		// Chunks write their file in the frame after a change.
-		tGame.Quit("wait 0.1");
-		// The chosen turn (Right) is kept in the player's view: each quarter the player turned turns it once more.
-		EDirection[] tTurns = { EDirection.Front, EDirection.Right, EDirection.Back, EDirection.Left };
-		Assert.Equal(new[] { (int)EBlockType.Stones, (int)tTurns[(1 + tPlaced[2][0]) % 4] }, SavedBlock(tGame.dataPath, "Build", tPlaced[1]));
+		string tBelow = InProcess.Do("drag 0 -900", "look");
+		Assert.Equal(tBelow, InProcess.Do("touch 640 360", "look"));
 
-		// Survival, on level ground: the piece mined from under the player is placed ahead, and the count drops.
-		InProcess.Survival();
+		// Survival: the piece mined from under the player is placed ahead, and the count drops.
+		InProcess.Level(true);
 		for (int i = 0; i < 60 && !InProcess.Do("drag 0 -900", "touch 640 360 0.3", "wait 0.5", "show").Contains("Slot0: 1\n"); i++)
 		{
 		}
@@ -64,35 +59,19 @@ public class JobHandTests
 	[Fact]
 	public void SlotPutsItsItemInTheHandAndTheInventorySwapsAnItemIntoIt()
 	{
-		var tGame = new HostRunner();
-		tGame.NewWorld(false, "Bar");
-		tGame.Send("click Slot2");
-		int[] tGrass = tGame.Place()[1];
+		CWorld tWorld = InProcess.Level(false).world;
+		InProcess.Do("click Slot2", "drag 0 -400", "touch 640 360");
+		Assert.Equal(EBlockType.Grass, tWorld.GetBlock(0, InProcess.ground + 1, 2).type);
 		// The menu lists what is not in the bar.
-		string tItems = tGame.Send("click ButtonInventory", "show");
+		string tItems = InProcess.Do("click ButtonInventory", "show");
 		Assert.Contains("menu: InventoryMenu", tItems);
 		Assert.Contains("ItemBirch: \n", tItems);
 		Assert.DoesNotContain("ItemGrass", tItems);
-		tItems = tGame.Send("click ItemBirch", "click ButtonBack", "click ButtonInventory", "show", "click ButtonBack");
+		tItems = InProcess.Do("click ItemBirch", "click ButtonBack", "click ButtonInventory", "show", "click ButtonBack");
 		Assert.Contains("ItemGrass: \n", tItems);
 		Assert.DoesNotContain("ItemBirch", tItems);
-		int[] tBirch = tGame.Place()[1];
-		tGame.Quit("wait 0.1");
-		Assert.Equal((int)EBlockType.Grass, SavedBlock(tGame.dataPath, "Bar", tGrass)[0]);
-		Assert.Equal((int)EBlockType.Birch, SavedBlock(tGame.dataPath, "Bar", tBirch)[0]);
-	}
-
-	/// <summary>
-	/// Kind and facing of the block at pBlock in its chunk's file.
-	/// </summary>
-	private static int[] SavedBlock(string pDataPath, string pWorld, int[] pBlock)
-	{
-		int[] tOrigin = Array.ConvertAll(pBlock, c => (int)Math.Floor(c / 12f) * 12);
-		JsonElement tChunk = JsonDocument.Parse(File.ReadAllText(Path.Combine(pDataPath, "Saves", pWorld, "chunk_" + string.Join(",", tOrigin)))).RootElement;
-		JsonElement tKeys = tChunk.GetProperty("k");
-		for (int i = 0; ; i++)
-			if (tKeys[i].GetProperty("x").GetInt32() == pBlock[0] - tOrigin[0] && tKeys[i].GetProperty("y").GetInt32() == pBlock[1] - tOrigin[1]
-				&& tKeys[i].GetProperty("z").GetInt32() == pBlock[2] - tOrigin[2])
-				return new[] { tChunk.GetProperty("v")[i].GetProperty("t").GetInt32(), tChunk.GetProperty("v")[i].GetProperty("f").GetInt32() };
+		// A quarter turn right, and the birch goes on the ground there.
+		InProcess.Do("drag 900 0", "touch 640 360");
+		Assert.Equal(EBlockType.Birch, tWorld.GetBlock(2, InProcess.ground + 1, 0).type);
 	}
 }

@@ -15,7 +15,7 @@ public class JobNpcTests
 	[Fact]
 	public void NpcsSpawnByTimerZombiesStrikeAndDieOfHitsAnimalsWanderAndTurnAway()
 	{
-		CInGameController tGame = InProcess.Survival();
+		CInGameController tGame = InProcess.Level(true);
 		// The spawn timer (and the night) bring new NPCs.
 		CNpcBase[] tStart = Object.FindObjectsOfType<CNpcBase>();
 		bool tNew = false;
@@ -55,7 +55,7 @@ public class JobNpcTests
 	[Fact]
 	public void AtZeroHealthTheDeathMenuOffersRespawnLoadAndTheMainMenu()
 	{
-		CInGameController tGame = InProcess.Survival();
+		CInGameController tGame = InProcess.Level(true);
 		// A piece picked up, as mining gives it.
 		tGame.playerManager.AddPiece(EBlockType.Stones);
 		Assert.Contains("Health: 0\n", Die(tGame));

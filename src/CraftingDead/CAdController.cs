@@ -69,7 +69,7 @@ namespace CraftingDead
 
         void Update()
         {
-            if(AutoSerializedAsset<CConfigDebug>.GetInstance().noShowAds)
+            if(AutoSerializedAsset<CConfigDebug>.GetInstance().noShowAds || inMenuOrGamePaused)
                 return;
 
             switch (state)
