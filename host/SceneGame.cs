@@ -31,7 +31,7 @@ public static partial class Scenes
 		CInGameController tController = Add<CInGameController>(tControllerGo);
 		CInventoryManager tInventory = Add<CInventoryManager>(tControllerGo);
 
-		// The world scales the ground under it to its size; a plane of 10 x 10 at scale one.
+		// The ground under the world, its top at the foot of the lowest blocks: 10 x 10 at scale one, the world scales it to its size.
 		GameObject tWorldGo = Go("World");
 		GameObject tGround = Go("Ground", tWorldGo);
 		tGround.transform.position = new Vector3(0, -1, 0);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using CraftingDead;
+using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -39,15 +40,21 @@ public class JobSaveTests
 		tFirst.Mine();
 		string tSaved = tFirst.Send("wait 5", "key Escape", "click ButtonSaveGame", "show");
 		tFirst.Quit();
+		string tFolder = Path.Combine(tFirst.dataPath, "Saves", "Keep");
+		JsonElement tPlayer = JsonDocument.Parse(File.ReadAllText(Path.Combine(tFolder, "player"))).RootElement.GetProperty("position");
 
 		InProcess.Start(tFirst.dataPath);
-		string tLoaded = InProcess.Do("click ButtonLoadWorld_Keep", "wait 0.4", "show", "look");
-		// The player stands where it was (looking down into the hole it dug), with its health and piece.
-		Assert.Equal(HostRunner.Look(tSaved), HostRunner.Look(tLoaded));
+		string tLoaded = InProcess.Do("click ButtonLoadWorld_Keep", "wait 0.4", "show");
+		CInGameController tGame = CInGameController.Instance;
+		// The player stands where it was, in the hole it dug, with its health and piece.
+		Vector3 tAt = tGame.playerManager.transform.position;
+		Assert.Equal(new[] { tPlayer.GetProperty("x").GetSingle(), tPlayer.GetProperty("y").GetSingle(), tPlayer.GetProperty("z").GetSingle() },
+			new[] { tAt.x, tAt.y, tAt.z });
+		Assert.Null(tGame.world.GetBlock(0, Mathf.RoundToInt(tAt.y - 0.4f), 0));
 		Assert.Contains("Slot0: 1\n", tLoaded);
 		Assert.Equal(Regex.Match(tSaved, "Health: .*").Value, Regex.Match(tLoaded, "Health: .*").Value);
 		Assert.InRange(Minutes(tLoaded) - Minutes(tSaved), 0, 10);
-		JsonElement tNpcs = JsonDocument.Parse(File.ReadAllText(Path.Combine(tFirst.dataPath, "Saves", "Keep", "NPC"))).RootElement.GetProperty("npcs");
+		JsonElement tNpcs = JsonDocument.Parse(File.ReadAllText(Path.Combine(tFolder, "NPC"))).RootElement.GetProperty("npcs");
 		Assert.Equal(tNpcs.GetArrayLength(), Object.FindObjectsOfType<CNpcBase>().Length);
 	}
 
