@@ -92,7 +92,7 @@ namespace UnityEngine
 			Collider.all.RemoveAll(c => c == null);
 			Rigidbody.all.RemoveAll(r => r == null);
 			foreach (Rigidbody r in Rigidbody.all.ToArray())
-				if (r != null && r.useGravity && !r.isKinematic && r.gameObject.activeInHierarchy) r.Fall(Time.fixedDeltaTime);
+				if (r != null && r.useGravity && r.gameObject.activeInHierarchy) r.Fall(Time.fixedDeltaTime);
 		}
 
 		/// <summary>Height of the highest solid surface under the points, searched from pTop down to pBottom.</summary>
@@ -314,7 +314,6 @@ namespace UnityEngine
 
 		public Vector3 position { get => transform.position; set => transform.position = value; }
 		public bool useGravity { get; set; } = true;
-		public bool isKinematic { get; set; }
 		public bool freezeRotation { get; set; }
 		public RigidbodyConstraints constraints { get; set; }
 
