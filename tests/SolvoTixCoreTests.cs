@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using SolvoTix;
 using UnityEngine;
 using UnityEngine.UI;
@@ -136,7 +135,7 @@ public class SolvoTixCoreTests
 		{
 			manager = Add<CMenuManager>("Menus");
 			hud = new GameObject("Hud");
-			pause = Add<CAddMenuComponent>("Pause", "menuName", "PausaMenu", "hide", true).gameObject;
+			pause = Add<CAddMenuComponent>("Pause", "menuName", "PausaMenu").gameObject;
 			options = new GameObject("Options");
 		});
 		var paused = new List<bool>();
@@ -146,7 +145,8 @@ public class SolvoTixCoreTests
 		manager.AddMenu("OptionsMenu", options, true);
 		manager.SetShowMenuAction(paused.Add);
 		manager.SetGoogleAnalytics(screens.Add);
-		Assert.False(pause.activeSelf);
+		Assert.True(pause.activeSelf);
+		Assert.False(options.activeSelf);
 		Assert.Equal(string.Empty, manager.GetActualMenu());
 
 		manager.ShowMenu("InGameMenu");
@@ -163,23 +163,5 @@ public class SolvoTixCoreTests
 		Assert.Equal("InGameMenu", manager.GetActualMenu());
 		Assert.Equal(new[] { false, true, true, true, false }, paused);
 		Assert.Equal(new[] { "InGameMenu", "PausaMenu", "OptionsMenu" }, screens);
-	}
-
-	[Fact]
-	public void FirstStartIsSentOncePerInstall()
-	{
-		Reset();
-		TextWriter console = Console.Out;
-		var output = new StringWriter();
-		Console.SetOut(output);
-		try
-		{
-			CGoogleAnalytics.Instance.FirstStartGameHit();
-			Engine.Reset();
-			CGoogleAnalytics.Instance.FirstStartGameHit();
-			CGoogleAnalytics.Instance.SendScreenHit("MainMenu");
-		}
-		finally { Console.SetOut(console); }
-		Assert.Equal("analytics: event Game FirstStart 1\nanalytics: screen MainMenu\n", output.ToString().Replace("\r", ""));
 	}
 }

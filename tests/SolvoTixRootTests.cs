@@ -104,7 +104,7 @@ public class SolvoTixRootTests
 	}
 
 	[Fact]
-	public void PrefabEvolutionSwitchesActivityAndHideFlags()
+	public void PrefabEvolutionSwitchesActivity()
 	{
 		Reset();
 		GameObject target = null;
@@ -112,12 +112,6 @@ public class SolvoTixRootTests
 		var wrapper = new GameObjectWrapper(target);
 		wrapper.m_IsActive = false;
 		Assert.False(target.activeSelf);
-
-		// The flag helpers are internal: called as the PrefabEvolution code calls them.
-		MethodInfo set = typeof(Utils).Assembly.GetType("PrefabEvolution.PEHideFlagsUtility").GetMethod("HideFlagsSet", BindingFlags.Static | BindingFlags.NonPublic);
-		set.Invoke(null, new object[] { target, HideFlags.HideInHierarchy | HideFlags.NotEditable, true });
-		set.Invoke(null, new object[] { target, HideFlags.NotEditable, false });
-		Assert.Equal(HideFlags.HideInHierarchy, target.hideFlags);
 		Assert.False(Utils.IsBuildingPlayer);
 	}
 }

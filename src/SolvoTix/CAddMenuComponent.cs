@@ -9,9 +9,5 @@ namespace SolvoTix {
 		/// The name ShowMenu knows the menu by.
 		/// </summary>
 		public string menuName;
-		/// <summary>
-		/// Hides the menu when it is added.
-		/// </summary>
-		public bool hide;
 	}
 }

@@ -13,10 +13,6 @@ namespace SolvoTix {
 		protected Vector3 defaultPosition;
 		protected Vector3 defaultScale;
 
-		void Awake() {
-			this.InitDefaultVariables();
-		}
-
 		/// <summary>
 		/// Records the menu's present position and scale as the state its animations return to.
 		/// </summary>

@@ -35,7 +35,7 @@ namespace SolvoTix {
 		}
 
 		public void AddMenu(CAddMenuComponent pMenu) {
-			this.AddMenu(pMenu.menuName, pMenu.gameObject, pMenu.hide);
+			this.AddMenu(pMenu.menuName, pMenu.gameObject, false);
 		}
 
 		/// <summary>

@@ -39,11 +39,7 @@ namespace UnityEngine
 		public Color textColor { get; set; }
 	}
 
-	public sealed class CanvasGroup : Behaviour
-	{
-		public float alpha { get; set; } = 1;
-		public bool interactable { get; set; } = true;
-	}
+	public sealed class CanvasGroup : Behaviour { }
 
 	public sealed class RectTransformUtility
 	{

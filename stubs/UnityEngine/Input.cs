@@ -4,13 +4,12 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Keys, one finger, axes. The host's calls take effect at the start of the coming frame (NextFrame):
+	/// Keys and one finger. The host's calls take effect at the start of the coming frame (NextFrame):
 	/// pressed keys are down for that frame only; touch events are played one a frame, in order.
 	/// </summary>
 	public sealed class Input
 	{
 		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), keys = new HashSet<KeyCode>();
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static readonly Queue<KeyValuePair<TouchPhase, Vector2>> events = new Queue<KeyValuePair<TouchPhase, Vector2>>();
 		static Touch touch;
 
@@ -23,8 +22,6 @@ namespace UnityEngine
 		public static void TouchMove(Vector2 pDelta) => events.Enqueue(new KeyValuePair<TouchPhase, Vector2>(TouchPhase.Moved, pDelta));
 		/// <summary>The finger lifts: Ended in its frame, then no touch.</summary>
 		public static void TouchUp() => events.Enqueue(new KeyValuePair<TouchPhase, Vector2>(TouchPhase.Ended, Vector2.zero));
-		/// <summary>Value that GetAxis(pName) gives until set again.</summary>
-		public static void SetAxis(string pName, float pValue) => axes[pName] = pValue;
 		#endregion
 
 		/// <summary>Applies the host's input for the coming frame.</summary>
@@ -64,7 +61,8 @@ namespace UnityEngine
 		public static bool GetButton(string buttonName) => buttonName == "Jump" && keys.Contains(KeyCode.Space);
 		/// <summary>Button 0 is down while a finger is.</summary>
 		public static bool GetMouseButton(int button) => button == 0 && touchCount == 1 && touch.phase != TouchPhase.Ended;
-		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0;
+		/// <summary>No mouse here: every axis stays at rest.</summary>
+		public static float GetAxis(string axisName) => 0;
 		/// <summary>Where the last touch was.</summary>
 		public static Vector3 mousePosition { get; private set; }
 		public static int touchCount { get; private set; }
@@ -83,9 +81,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		RightShift = 303, LeftShift, RightControl, LeftControl
+		Escape = 27, Space = 32, RightControl = 305, LeftControl = 306
 	}
 }

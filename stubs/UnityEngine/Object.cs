@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	/// <summary>Editor visibility flags; kept, never acted on.</summary>
 	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8 }
+	public enum HideFlags { None = 0 }
 
 	/// <summary>Base of every engine object.</summary>
 	public class Object

@@ -125,9 +125,9 @@ namespace UnityEngine
 		public static int NameToLayer(string layerName) => layerName == null ? -1 : Array.IndexOf(names, layerName);
 	}
 
-	public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+	public enum CollisionFlags { None = 0, Sides = 1, Below = 4 }
 
-	public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
+	public enum RigidbodyConstraints { None = 0, FreezeRotation = 112 }
 
 	/// <summary>A collider: its world box is axis-aligned; every collider registers itself when made.</summary>
 	public class Collider : Component

@@ -12,13 +12,6 @@ namespace UnityEngine
 		public int[] triangles { get; set; } = new int[0];
 		public Vector2[] uv { get; set; } = new Vector2[0];
 
-		public void Clear()
-		{
-			vertices = null;
-			triangles = new int[0];
-			uv = new Vector2[0];
-		}
-
 		public void RecalculateNormals() { }
 
 		/// <summary>Local box of the vertices (kept until they change).</summary>
@@ -125,16 +118,14 @@ namespace UnityEngine
 
 	public sealed class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
+		public void Play() { }
+		public void Stop() { }
 		public void Clear() { }
 	}
 
 	public sealed class Font : Object { }
 
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+	public enum FontStyle { Bold = 1 }
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft }
 }

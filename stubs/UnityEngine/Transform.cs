@@ -49,8 +49,6 @@ namespace UnityEngine
 
 		public Vector3 right { get { return rotation * Vector3.right; } }
 
-		public Vector3 up { get { return rotation * Vector3.up; } }
-
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
 
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
