@@ -8,7 +8,7 @@ namespace UnityEngine
 		Vector3 bMin, bMax;
 		bool bValid;
 
-		public Vector3[] vertices { get => _vertices; set { _vertices = value ?? new Vector3[0]; bValid = false; } }
+		public Vector3[] vertices { get => _vertices; set { _vertices = value; bValid = false; } }
 		public int[] triangles { get; set; } = new int[0];
 		public Vector2[] uv { get; set; } = new Vector2[0];
 
