@@ -28,7 +28,12 @@ namespace Host
 					case "click": Click(string.Join(" ", tArgs, 1, tArgs.Length - 1), pOut); break;
 					case "set": Set(tArgs[1], string.Join(" ", tArgs, 2, tArgs.Length - 2), pOut); break;
 					case "key":
-						Input.PressKey(Enum.Parse<KeyCode>(tArgs[1], true));
+						// Held for SECONDS (default one frame): pressed again for each of its frames, then let go for one.
+						for (int i = tArgs.Length > 2 ? (int)Math.Ceiling(Number(tArgs[2]) / 0.02 - 1e-4) : 1; i > 0; i--)
+						{
+							Input.PressKey(Enum.Parse<KeyCode>(tArgs[1], true));
+							Engine.Frame();
+						}
 						Engine.Frame();
 						break;
 					case "touch":

@@ -28,7 +28,7 @@ public static partial class Scenes
 		npcPrefabs = new[]
 		{
 			Engine.CreatePrefab("Zombie", pGo => Npc<CZombie>(pGo, ENpcType.Zombie, 10, 0.03f,
-				"damageMin", 5, "damageMax", 11, "damageSpeed", 1.5f, "visibilityRange", 32)),
+				"damageMin", 5, "damageMax", 11, "damageSpeed", 1.5f, "damageDelay", 0.5f, "visibilityRange", 32)),
 			Engine.CreatePrefab("Animal", pGo => Npc<CAnimal>(pGo, ENpcType.Animal, 5, 0.02f))
 		};
 

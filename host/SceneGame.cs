@@ -161,12 +161,13 @@ public static partial class Scenes
 		Label("HelpText", tHelp, "FirstStartHelp.Text");
 		Button("ButtonOK", tHelp, "FirstStartHelp.OK", tHelp.AddComponent<CUIStartHelp>().ButtonOK);
 
-		// Its Craft and Block buttons select categories it does not hold; only Armor and Back are wired.
 		GameObject tInventoryGo = Menu("InventoryMenu", tCanvas);
-		CInventoryMenuScript tInventoryMenu = Add<CInventoryMenuScript>(tInventoryGo, "inventoryItemPrefab", inventoryItemPrefab, "selectedFrames", new Sprite[1],
+		CInventoryMenuScript tInventoryMenu = Add<CInventoryMenuScript>(tInventoryGo, "inventoryItemPrefab", inventoryItemPrefab, "selectedFrames", new Sprite[3],
 			"selectedCategoryArrows", new[] { Ui("ArrowArmor", tInventoryGo), Ui("ArrowCraft", tInventoryGo), Ui("ArrowBlock", tInventoryGo) },
 			"itemsTableTransform", Ui("Items", tInventoryGo).transform, "columns", 5, "rows", 4);
 		Button("ButtonArmor", tInventoryGo, "InventoryMenu.Armor", tInventoryMenu.ButtonArmor);
+		Button("ButtonCraft", tInventoryGo, "InventoryMenu.Craft", tInventoryMenu.ButtonCraft);
+		Button("ButtonBlock", tInventoryGo, "InventoryMenu.Block", tInventoryMenu.ButtonBlock);
 		Button("ButtonBack", tInventoryGo, "Menu.Back", tInventoryMenu.ButtonBack);
 		Set(tInventory, "inventoryMenuScript", tInventoryMenu);
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using CraftingDead;
 using Xunit;
 
@@ -26,6 +27,10 @@ public class GameRulesTests
 		Assert.True(handler.dead);
 		handler.GainHealth(5);
 		Assert.Equal(5, handler.health);
+		// A copy keeps the original's maximum, so it heals back up to it.
+		var copy = new CDamageHandler(handler);
+		copy.GainHealth(1000);
+		Assert.Equal(100, copy.health);
 
 		var immortal = new CDamageHandler(10, 0, EDamageType.DamageEnemy, true);
 		immortal.Damage(50);
@@ -80,6 +85,12 @@ public class GameRulesTests
 		}
 		Assert.InRange(hills[64][0], 8f, 9f);
 		Assert.Null(CDiamondTerrainGenerator.DiamondSquareGrid(65, 9f, 8f, 6f));
+		// A size that is not a power of two plus one is covered too.
+		float[][] odd = CDiamondTerrainGenerator.DiamondSquareGrid(50);
+		for (int i = 0; i < 50; i++)
+		{
+			Assert.DoesNotContain(0f, odd[i].Take(50));
+		}
 
 		Assert.Equal(17, plain.Length);
 		Assert.All(plain, row => Assert.Equal(17, row.Length));

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using CraftingDead;
 using UnityEngine.UI;
 using Xunit;
@@ -67,6 +68,12 @@ public class JobHandTests
 		Assert.Contains("menu: InventoryMenu", tItems);
 		Assert.Contains("ItemBirch: \n", tItems);
 		Assert.DoesNotContain("ItemGrass", tItems);
+		// Another tab lists the same items in place of the ones shown, on a table that holds the last row.
+		string tCraft = InProcess.Do("click ButtonCraft", "show");
+		Assert.DoesNotContain("error", tCraft);
+		Assert.Single(Regex.Matches(tCraft, "ItemBirch: "));
+		int tCount = UnityEngine.Object.FindObjectsOfType<CInventoryItemComponent>().Length;
+		Assert.Equal(System.Math.Ceiling(tCount / 5.0) * 100, InProcess.Find<UnityEngine.RectTransform>("Items").sizeDelta.y);
 		tItems = InProcess.Do("click ItemBirch", "click ButtonBack", "click ButtonInventory", "show", "click ButtonBack");
 		Assert.Contains("ItemGrass: \n", tItems);
 		Assert.DoesNotContain("ItemBirch", tItems);

@@ -16,6 +16,8 @@ public class JobMenuTests
 		Assert.Contains("menu: CreateNewWorld", tCreate);
 		Assert.Contains("WorldNamePlaceholder: Default World", tCreate);
 		Assert.Contains("menu: (none)", tGame.Send("click ButtonBack", "show"));
+		// A held Escape closes the one menu and does not go on to quit.
+		Assert.Contains("menu: (none)", tGame.Send("click ButtonCreateNewWorld", "key Escape 0.1", "show"));
 		Assert.Contains("SliderSensitivity: Sensitivity", tGame.Send("click ButtonOptions", "show"));
 		string tBack = tGame.Send("key Escape", "show");
 		Assert.Contains("menu: (none)", tBack);

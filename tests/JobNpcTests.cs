@@ -31,14 +31,17 @@ public class JobNpcTests
 		Assert.NotEqual(tFrom, tAnimal.transform.position);
 		Hit(tAnimal.transform);
 		Assert.True(tAnimal.damageHandler.health < tAnimal.damageHandler.maxHealth);
+		// Once the knock back is over.
+		InProcess.Do("wait 0.5");
 		Assert.True(Vector3.Dot(tAnimal.transform.forward, tAnimal.transform.position - Camera.main.transform.position) > 0);
 
-		// A zombie chases and strikes: 5 to 10, all of it with no armor.
+		// A zombie chases and strikes half a second into its first swing: 5 to 10, all of it with no armor.
 		CNpcBase tZombie = Spawn(tGame, ENpcType.Zombie, CNpcBase.EMovingState.Standing, new Vector3(-3, 0, -3));
-		int tHealth = tGame.playerManager.damageHandler.health, tStruck = tHealth;
-		for (int i = 0; i < 300 && tStruck == tHealth; i++)
-			tStruck = InProcess.Do("wait 0.1").Length + tGame.playerManager.damageHandler.health;
-		Assert.InRange(tHealth - tStruck, 5, 10);
+		int tHealth = tGame.playerManager.damageHandler.health;
+		for (int i = 0; i < 300 && tZombie.movingState != CNpcBase.EMovingState.Attacking; i++)
+			Assert.Equal("", InProcess.Do("wait 0.1"));
+		InProcess.Do("wait 0.6");
+		Assert.InRange(tHealth - tGame.playerManager.damageHandler.health, 5, 10);
 		// Each hit knocks it back, until it dies and goes.
 		for (int i = 0; i < 60 && tZombie.damageHandler.alive; i++)
 		{

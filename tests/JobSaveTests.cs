@@ -42,6 +42,9 @@ public class JobSaveTests
 		tFirst.Quit();
 		string tFolder = Path.Combine(tFirst.dataPath, "Saves", "Keep");
 		JsonElement tPlayer = JsonDocument.Parse(File.ReadAllText(Path.Combine(tFolder, "player"))).RootElement.GetProperty("position");
+		// The files of the chunks beside the player's column are lost.
+		foreach (string tChunk in Directory.GetFiles(tFolder, "chunk_*").Where(pFile => Regex.IsMatch(pFile, "chunk_-|,-\\d+$")))
+			File.Delete(tChunk);
 
 		InProcess.Start(tFirst.dataPath);
 		string tLoaded = InProcess.Do("click ButtonLoadWorld_Keep", "wait 0.4", "show");
@@ -56,6 +59,19 @@ public class JobSaveTests
 		Assert.InRange(Minutes(tLoaded) - Minutes(tSaved), 0, 10);
 		JsonElement tNpcs = JsonDocument.Parse(File.ReadAllText(Path.Combine(tFolder, "NPC"))).RootElement.GetProperty("npcs");
 		Assert.Equal(tNpcs.GetArrayLength(), Object.FindObjectsOfType<CNpcBase>().Length);
+		// The chunks whose files were lost are made anew inside the world (x and z from -8), with plants on their own ground.
+		Assert.Null(tGame.world.GetBlock(-10, 1, -10));
+		Assert.NotNull(tGame.world.GetBlock(-2, 1, -2));
+		int tPlants = 0;
+		for (int x = -12; x < 8; x++)
+			for (int z = -12; z < 8; z++)
+				for (int y = 1; y < 12 && (x < 0 || z < 0); y++)
+					if (tGame.world.GetBlock(x, y, z) != null && CConfigBlocks.GetBlockData(tGame.world.GetBlock(x, y, z).type).category == EBlockCategory.Sprite)
+					{
+						tPlants++;
+						Assert.NotNull(tGame.world.GetBlock(x, y - 1, z));
+					}
+		Assert.NotEqual(0, tPlants);
 	}
 
 	[Fact]
@@ -78,12 +94,12 @@ public class JobSaveTests
 		tFirst.NewWorld(false);
 		tFirst.Quit("wait 100");
 
-		// The first ad then shows 140 s after the remaining 20.
+		// The first ad then shows once the remaining 20 have passed.
 		var tSecond = new HostRunner(tFirst.dataPath);
 		tSecond.NewWorld(false);
-		Assert.DoesNotContain("CommercialBreak", tSecond.Send("wait 150", "show"));
+		Assert.DoesNotContain("CommercialBreak", tSecond.Send("wait 15", "show"));
 		string tBreak = "";
-		for (int i = 0; i < 40 && !tBreak.Contains("ad: AdMob interstitial shows"); i++)
+		for (int i = 0; i < 20 && !tBreak.Contains("ad: AdMob interstitial shows"); i++)
 			tBreak += tSecond.Send("wait 0.5", "show");
 		Assert.Matches("(?s)CommercialBreakCountdown: 2.*CommercialBreakCountdown: 1.*ad: AdMob interstitial shows", tBreak);
 		string tAfter = tSecond.Quit("wait 1.5", "show", "wait 1", "show");

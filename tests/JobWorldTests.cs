@@ -49,8 +49,8 @@ public class JobWorldTests
 	{
 		var tGame = new HostRunner();
 		tGame.NewWorld(false);
-		// A day is 240 s: 7:00 is second 70, 21:00 second 210.
-		Assert.Contains("Clock: 20:", tGame.Send("wait 130", "show"));
+		// A day is 240 s: 7:00 is second 70, 21:00 second 210. The first ad, at 120 s, stops the clock for 3 s.
+		Assert.Contains("Clock: 20:", tGame.Send("wait 133", "show"));
 		Assert.Matches("Clock: 21:\\d\\d, Night 1\n", tGame.Send("wait 10", "show"));
 		string tDawn = tGame.Quit("wait 100", "show");
 		Assert.Contains("analytics: event DayController NewDay 2", tDawn);

@@ -127,7 +127,7 @@ namespace CraftingDead {
             pMeshData.AddVertex(rotate(x,  0.5f, y, 0,  z, 0, pDirection), generateColliders);
             pMeshData.AddVertex(rotate(x, -0.5f, y, 0,  z, 0, pDirection), generateColliders);
             pMeshData.AddQuadTriangles(generateColliders);
-            pMeshData.uv.AddRange(FaceHalfUVs(pTexDirection, false));
+            pMeshData.uv.AddRange(FaceHalfUVs(pTexDirection, true));
         }
 
         /// <summary>

@@ -83,6 +83,7 @@ namespace CraftingDead
                         time += MonoSingletonPersistent<CTimer>.GetInstance().deltaTime;
                         if (time >= waitForNextAd)
                         {
+                            ShowRandomAd();
                             time = 0;
                             state = EState.WaitingBetweenAds;
                             if (lastAdTime >= 0)

@@ -11,6 +11,7 @@ namespace CraftingDead
 		public CDamageHandler(CDamageHandler pDamageHandler)
 			: this(pDamageHandler.health, pDamageHandler.armor, pDamageHandler.damageType, pDamageHandler.immortal, pDamageHandler.lastDamageSource)
 		{
+			this.maxHealth = pDamageHandler.maxHealth;
 		}
 
 		/// <summary>

@@ -15,9 +15,10 @@ namespace CraftingDead
 
 		public static float[][] DiamondSquareGrid(int pWorldSize, float pMin, float pMax, float pNoise)
 		{
-			// The grid has pWorldSize points per side; halving works cleanly only when gridSize is
-			// a power of two, e.g. pWorldSize 65 gives steps 64, 32, ..., 2.
-			int gridSize = pWorldSize - 1;
+			// The grid has at least pWorldSize points per side; halving works cleanly only when
+			// gridSize is a power of two, so it is rounded up to one, e.g. pWorldSize 65 (or 50)
+			// gives steps 64, 32, ..., 2.
+			int gridSize = Mathf.NextPowerOfTwo(pWorldSize - 1);
 
 			// Returns null for an empty or inverted range instead of a grid.
 			if (pMin >= pMax)
@@ -25,10 +26,10 @@ namespace CraftingDead
 				return null;
 			}
 
-			float[][] grid = new float[pWorldSize][];
-			for (int i = 0; i < pWorldSize; i++)
+			float[][] grid = new float[gridSize + 1][];
+			for (int i = 0; i <= gridSize; i++)
 			{
-				grid[i] = new float[pWorldSize];
+				grid[i] = new float[gridSize + 1];
 			}
 			grid[0][0] = UnityEngine.Random.Range(pMin, pMax);
 			grid[gridSize][0] = UnityEngine.Random.Range(pMin, pMax);

@@ -91,23 +91,22 @@ namespace CraftingDead
 		}
 		private Tuple<int, int> GetTreeType()
 		{
+			// One roll picks the class: 60% small, 25% medium, 15% big.
+			float value = Random.value;
 			// Small tree
-			if (Random.value <= this.smallTreeProbability)
+			if (value <= this.smallTreeProbability)
 			{
 				// Index 0-4 gives small trees with trunk height 1-4. This branch is taken with
 				// probability 0.6.
 				return treeTypes[UnityEngine.Random.Range(0, 5)];
 			}
 			// Medium tree
-			if (Random.value <= this.smallTreeProbability + this.mediumTreeProbability)
+			if (value <= this.smallTreeProbability + this.mediumTreeProbability)
 			{
 				return treeTypes[UnityEngine.Random.Range(5, 8)];
 			}
 			// Big tree
-			int maxHeight = treeTypes[treeTypes.Length - 1].Item1;
-			// The upper bound is taken from the last trunk height (12), not from the array length.
-			// That gives indices 8-12 and leaves the taller entries unused.
-			return treeTypes[UnityEngine.Random.Range(8, maxHeight + 1)];
+			return treeTypes[UnityEngine.Random.Range(8, treeTypes.Length)];
 		}
 		public void GenerateRandomTree(int x, int y, int z)
 		{

@@ -35,7 +35,7 @@ namespace CraftingDead
         private int selectedCategoryIndex;
 
         /// <summary>
-        /// Only one combined category exists, so only index 0 is valid here.
+        /// Only one combined category exists, so every tab shows it.
         /// </summary>
         private readonly EBlockCategory[] categories = new[]
         {
@@ -50,7 +50,7 @@ namespace CraftingDead
         {
             get
             {
-                return this.categories[this.selectedCategoryIndex];
+                return this.categories[Mathf.Min(this.selectedCategoryIndex, this.categories.Length - 1)];
             }
         }
 
@@ -115,9 +115,9 @@ namespace CraftingDead
             }
 
             var currentTableSize = this.itemsTableTransform.sizeDelta;
-            // Integer division: 7 items in 3 columns gives height 200, ignoring the partial last
-            // row; the 100 matches the default inventoryItemSpace.
-            currentTableSize.y = (count / columns) * 100f;
+            // The partial last row counts: 7 items in 3 columns gives height 300; the 100 matches
+            // the default inventoryItemSpace.
+            currentTableSize.y = Mathf.Ceil(count / (float)columns) * 100f;
             this.itemsTableTransform.sizeDelta = currentTableSize;
         }
 
@@ -161,6 +161,8 @@ namespace CraftingDead
 
         private void SelectCategory(int pIndex)
         {
+            // The grid of the tab shown before goes first.
+            this.OnDisable();
             this.selectedCategoryIndex = pIndex;
 
             // Assumes at least three arrow objects are assigned.
@@ -173,7 +175,7 @@ namespace CraftingDead
         }
 
         /// <summary>
-        /// Indices 1 and 2 exceed the single entry in categories.
+        /// Indices 1 and 2 exceed the single entry in categories, so they show it too.
         /// </summary>
         public void ButtonArmor()
         {

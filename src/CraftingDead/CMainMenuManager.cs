@@ -27,9 +27,8 @@ namespace CraftingDead
 
         private void Update()
         {
-            // GetKey fires every frame while the key is held, so one press can close several menus
-            // in a row and then quit.
-            if (Input.GetKey(KeyCode.Escape))
+            // One press closes one menu, or quits when none is open.
+            if (Input.GetKeyDown(KeyCode.Escape))
             {
                 if (GetActualMenu() == string.Empty)
                 {

@@ -213,6 +213,7 @@ namespace CraftingDead
 				mat.color = color;
 				yield return null;
 			}
+			Destroy(mat);
 			Destroy(this.gameObject);
 		}
 		/// <summary>

@@ -22,9 +22,9 @@ namespace CraftingDead
 
         public void Hide()
         {
-            // The delayed hide may fire after this object is destroyed; Unity's null check catches
-            // that.
-            if (this.gameObject != null)
+            // The delayed hide may fire after this object is destroyed; Unity's null check on the
+            // component catches that before gameObject is read.
+            if (this != null)
             {
                 this.gameObject.SetActive(false);
             }

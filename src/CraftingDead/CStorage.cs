@@ -186,7 +186,7 @@ namespace CraftingDead
     int count = vSave.chunks.Count;
     // Scales progress to run from 0 to 100. For example, 201 chunks gives yieldEvery 2, so it
     // yields 0, 0.5, and so on up to 100.
-    float yieldEvery = (count - 1) / 100f;
+    float yieldEvery = Mathf.Max(count - 1, 1) / 100f;
 
     failedChunks = new List<CPosition3>();
 

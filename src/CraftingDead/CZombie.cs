@@ -144,7 +144,8 @@ public class CZombie : CNpcBase {
 	                Damage(gameController.playerManager, false);
 	            else
 	                attackingDamageableObject = null;
-	        } else {
+	        } else if (attackAnimationTime < 0f) {
+	            // During the cooldown the target is kept while the swing plays, so its hit lands.
 	            attackingDamageableObject = null;
 	        }
 	    } else if (movingState == EMovingState.Attacking) {

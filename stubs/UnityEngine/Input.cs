@@ -9,12 +9,12 @@ namespace UnityEngine
 	/// </summary>
 	public sealed class Input
 	{
-		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), keys = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>(), keys = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
 		static readonly Queue<KeyValuePair<TouchPhase, Vector2>> events = new Queue<KeyValuePair<TouchPhase, Vector2>>();
 		static Touch touch;
 
 		#region HOST
-		/// <summary>The key is down and held in the coming frame, up after.</summary>
+		/// <summary>The key is held in the coming frame, up after; pressed again for the next frame, it stays held.</summary>
 		public static void PressKey(KeyCode pKey) => pressed.Add(pKey);
 		/// <summary>A finger goes down at the pixel: Began in its frame, then Stationary.</summary>
 		public static void TouchDown(Vector2 pPosition) => events.Enqueue(new KeyValuePair<TouchPhase, Vector2>(TouchPhase.Began, pPosition));
@@ -27,6 +27,8 @@ namespace UnityEngine
 		/// <summary>Applies the host's input for the coming frame.</summary>
 		internal static void NextFrame()
 		{
+			held.Clear();
+			held.UnionWith(keys);
 			keys.Clear();
 			keys.UnionWith(pressed);
 			pressed.Clear();
@@ -56,7 +58,7 @@ namespace UnityEngine
 		}
 
 		public static bool GetKey(KeyCode key) => keys.Contains(key);
-		public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !held.Contains(key);
 		/// <summary>The input manager's buttons: "Jump" is Space.</summary>
 		public static bool GetButton(string buttonName) => buttonName == "Jump" && keys.Contains(KeyCode.Space);
 		/// <summary>Button 0 is down while a finger is.</summary>
