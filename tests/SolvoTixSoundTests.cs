@@ -59,6 +59,10 @@ public class SolvoTixSoundTests
 		sound.soundEffectsMasterVolume = 0.25f;
 		Assert.Equal(0.5f, jazz.volume);
 		Assert.Equal(0.25f, money.volume);
+		// A handle on another object plays as loud as the shared sound; an unknown name gives none.
+		GameObject speaker = new GameObject("Speaker");
+		Assert.Equal(0.25f, sound.PlaySoundGO(MONEY, speaker).soundObject.sourceAS.volume);
+		Assert.Null(sound.PlaySoundGO("Unknown", speaker));
 
 		sound.PlayMusicByTag("jazz");
 		sound.PlaySound2D(MONEY);
@@ -69,6 +73,14 @@ public class SolvoTixSoundTests
 		Assert.False(money.isPlaying);
 		sound.PlaySound2D(MONEY);
 		Assert.False(money.isPlaying);
+
+		// A config added after the controller's Awake is taken by the first play call.
+		Reset();
+		GameObject late = new GameObject("Late");
+		sound = late.AddComponent<CSoundController>();
+		late.AddComponent<CConfigSoundExample>();
+		sound.PlayRandMusic();
+		Assert.True(sound.isInit);
 	}
 
 	[Fact]

@@ -272,6 +272,9 @@ namespace SolvoTix {
 				public CSoundHandle PlaySoundGO(string pSoundName, GameObject pGameObject, bool pLoop = false, float pDelay = 0f)
 				{
 						CSoundHandle soundHandle = CreateHandle(pSoundName, pGameObject);
+						if (soundHandle == null)
+								return null;
+
 						// The loop flag is set on the handle's own source, not on the shared one.
 						soundHandle.soundObject.sourceAS.loop = pLoop;
 
@@ -373,6 +376,8 @@ namespace SolvoTix {
 
 				public void PlayRandMusic(float pDelay = 0f)
 				{
+						Init();
+
 						// With no music, Range(0, 0) returns 0, which PlayMusic then rejects.
 						PlayMusic(Random.Range(0, musicObjects.Count), pDelay);
 				}
@@ -468,6 +473,8 @@ namespace SolvoTix {
 
 				public CSoundObject GetSoundObject(string pSoundName)
 				{
+						Init();
+
 						return PrivateSoundObjectListTryGetValue(pSoundName);
 				}
 				#endregion

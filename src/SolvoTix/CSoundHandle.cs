@@ -26,10 +26,10 @@ namespace SolvoTix
 				#region Init
 				public void Init(CSoundObject pSourceSoundObject)
 				{
-						// Copies the shared sound's current source volume, clip and spatial blend.
-						// The new AudioSource goes on this handle's GameObject.
+						// Copies the shared sound's own volume (before the master volume), clip and
+						// spatial blend. The new AudioSource goes on this handle's GameObject.
 						soundObject = new CSoundObject(pSourceSoundObject.soundName,
-								pSourceSoundObject.sourceAS.volume, pSourceSoundObject.clip, pSourceSoundObject.sourceAS.spatialBlend, gameObject);
+								pSourceSoundObject.volume, pSourceSoundObject.clip, pSourceSoundObject.sourceAS.spatialBlend, gameObject);
 				}
 
 				#endregion

@@ -22,7 +22,7 @@ namespace SolvoTix.Sound
 				/// Stores the first component of type T found on this GameObject, with its exact
 				/// runtime type, for OnEnable and OnDisable.
 				/// </summary>
-				private bool GetInfoComponent<T>()
+				private bool GetInfoComponent<T>() where T : Component
 				{
 						T comp = gameObject.GetComponent<T>();
 						if (comp != null) {
