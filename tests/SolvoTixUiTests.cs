@@ -38,7 +38,16 @@ public class SolvoTixUiTests
 		Assert.Equal(0, finished);
 		Engine.Frames(1.1f);
 		Assert.Equal("0", countdown.text);
+		Engine.Frames(2f);
 		Assert.Equal(1, finished);
+
+		// Stopped and started again, it still counts one a second.
+		CTextCountdown timer = countdown.GetComponent<CTextCountdown>();
+		timer.Start(3);
+		timer.Stop();
+		timer.Start(3);
+		Engine.Frames(1.1f);
+		Assert.Equal("2", countdown.text);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 using UnityEngine.UI;
@@ -16,6 +17,7 @@ namespace SolvoTix {
 		private string format = "{1:00}:{2:00}:{3:00}";
 		[SerializeField]
 		private bool once = true;
+		private IEnumerator timer;
 
 		public bool counting { get; private set; }
 		public int actualSeconds { get; private set; }
@@ -51,7 +53,7 @@ namespace SolvoTix {
 			actualSeconds = seconds = pSeconds;
 
 			counting = true;
-			this.Timer(TimerUpdate, 0.0f, 1.0f, true);
+			timer = this.Timer(TimerUpdate, 0.0f, 1.0f, true);
 		}
 
 		void TimerUpdate(){
@@ -61,6 +63,7 @@ namespace SolvoTix {
 			textComponent.text = string.Format(format, t.Days, t.Hours, t.Minutes, t.Seconds, t.Milliseconds); 
 			if (actualSeconds == 0) {
 				counting = false;
+				this.StopTimer(timer);
 				if (countDownFinished != null) {
 					countDownFinished.Invoke();
 				}
@@ -74,6 +77,7 @@ namespace SolvoTix {
 		/// Stop countdown, but keeps actual time.
 		/// </summary>
 		public void Stop(){
+			if (counting) this.StopTimer(timer);
 			counting = false;
 		}
 	}
