@@ -89,6 +89,25 @@ public class SolvoTixUiTests
 		Assert.Equal(1f, blink.color.a);
 		Assert.Equal(Vector3.one, pulse.localScale);
 		Assert.Equal(Vector3.zero, move.localPosition);
+
+		// Started again they go out again; stopped halfway they stay at rest.
+		var blinking = blink.GetComponent<CAlphaAnimationComponent>();
+		var pulsing = pulse.GetComponent<CScaleAnimationComponent>();
+		var moving = move.GetComponent<CMovingAnimationComponent>();
+		blinking.StartBlinking();
+		pulsing.StartPulse();
+		moving.StartMoving();
+		Engine.Frames(0.04f);
+		Assert.InRange(blink.color.a, 0.4f, 0.8f);
+		Assert.InRange(pulse.localScale.x, 1.2f, 1.6f);
+		Assert.InRange(move.localPosition.x, 2f, 6f);
+		blinking.StopBlinking();
+		pulsing.StopPulse();
+		moving.StopMoving();
+		Engine.Frames(0.1f);
+		Assert.Equal(1f, blink.color.a);
+		Assert.Equal(Vector3.one, pulse.localScale);
+		Assert.Equal(Vector3.zero, move.localPosition);
 	}
 
 	[Fact]

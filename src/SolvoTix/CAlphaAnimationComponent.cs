@@ -10,6 +10,7 @@ namespace SolvoTix {
 		private float minAlpha = 0f;
 		private float defaultAlpha;
 		public int counter = -1;
+		private int actualCounter;
 		private bool inited = false;
 		private bool active = false;
 
@@ -55,7 +56,7 @@ namespace SolvoTix {
 				inited = true;
 			}
 
-			counter = count;
+			actualCounter = count;
 			active = true;
 			Reset();
 			SetMinAlpha();
@@ -63,20 +64,21 @@ namespace SolvoTix {
 
 		public void StopBlinking(){
 			active = false;
+			LeanTween.cancel(gameObject, false);
 			Reset();
 		}
 			
 		void SetMinAlpha(){	
-			if (active && counter != 0) {
+			if (active && actualCounter != 0) {
 				LeanTween.alpha(rectTransform, minAlpha, deltaTime).setOnComplete(SetMaxAlpha).init();
 				// Example: count 2 gives fade out, in, out, then a final fade in that clears
 				// active.
-				if (counter > 0) --counter;		
+				if (actualCounter > 0) --actualCounter;		
 			}						
 		}
 
 		void SetMaxAlpha(){	
-			if (active && counter != 0) {
+			if (active && actualCounter != 0) {
 				LeanTween.alpha(rectTransform, defaultAlpha, deltaTime).setOnComplete(SetMinAlpha).init();
 			} else {
 				LeanTween.alpha(rectTransform, defaultAlpha, deltaTime).init();	

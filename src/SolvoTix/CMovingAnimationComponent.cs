@@ -13,6 +13,7 @@ namespace SolvoTix {
 		private Vector2 deltaPosition;
 		[SerializeField]
 		private int counter = -1;
+		private int actualCounter;
 		private bool inited = false;
 		private bool active = false;
 
@@ -46,25 +47,26 @@ namespace SolvoTix {
 				Reset();	
 			}	
 			
-			counter = count;
+			actualCounter = count;
 			active = true;			
 			Move();
 		}
 
 		public void StopMoving(){
 			active = false;
+			LeanTween.cancel(gameObject, false);
 			Reset();
 		}
 			
 		void Move(){			
-			if (active && counter != 0) {
+			if (active && actualCounter != 0) {
 				LeanTween.moveLocal(gameObject, newPosition, deltaTime).setOnComplete(MoveBack).init();
-				if (counter > 0) --counter;	
+				if (actualCounter > 0) --actualCounter;	
 			}						
 		}
 
 		void MoveBack(){
-			if (active && counter != 0) {
+			if (active && actualCounter != 0) {
 				LeanTween.moveLocal(gameObject, defaultPosition, deltaTime).setOnComplete(Move).init();
 			} else {
 				LeanTween.moveLocal(gameObject, defaultPosition, deltaTime).init();

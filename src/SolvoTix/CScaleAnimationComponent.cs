@@ -21,6 +21,7 @@ namespace SolvoTix {
 		/// </summary>
 		public Vector3 pulseScale = Vector3.one * 2;
 		public int counter = -1;
+		private int actualCounter;
 		private bool inited = false;
 		private bool active = false;
 
@@ -49,26 +50,27 @@ namespace SolvoTix {
 				Reset();	
 			}	
 			
-			counter = count;
+			actualCounter = count;
 			active = true;
 			PulseUp();
 		}
 
 		public void StopPulse(){
 			active = false;
+			LeanTween.cancel(gameObject, false);
 			Reset();
 		}
 			
 		void PulseUp(){			
-			if (active && counter != 0) {
+			if (active && actualCounter != 0) {
 				LeanTween.scale(gameObject, pulseScale, deltaTime).setIgnoreTimeScale(ignoreTimescale).setOnComplete(PulseDown).init();
 				// Only positive counters count down, so -1 never reaches zero.
-				if (counter > 0) --counter;	
+				if (actualCounter > 0) --actualCounter;	
 			}						
 		}
 
 		void PulseDown(){
-			if (active && counter != 0) {
+			if (active && actualCounter != 0) {
 				LeanTween.scale(gameObject, defaultScale, deltaTime).setIgnoreTimeScale(ignoreTimescale).setOnComplete(PulseUp).init();
 			} else {
 				LeanTween.scale(gameObject, defaultScale, deltaTime).setIgnoreTimeScale(true).setIgnoreTimeScale(ignoreTimescale).init();
