@@ -44,6 +44,7 @@ public class SolvoTixRootTests
 
 		Assert.Same(onPlayer, CSolvoTix.GetClosestComponent<CConfigEditor>(hand));
 		Assert.Same(onPlayer, CSolvoTix.GetComponentInAllChildren<CConfigEditor>(world));
+		Assert.Same(onPlayer, CSolvoTix.GetComponentInAllChildren<CConfigEditor>(player));
 		Assert.True(CSolvoTix.TryGetObjectComponentInParent(hand, out CConfigEditor found));
 		onPlayer.enabled = false;
 		Assert.False(CSolvoTix.TryGetObjectComponent(player, out found));

@@ -204,7 +204,7 @@ namespace SolvoTix
 		}		
 
 		/// <summary>
-		/// Returns component if the transform is on search list, the transform has no component and has 1 child with the component 
+		/// Returns component of the transform, or if the transform has no component, of its first child with the component 
 		/// </summary>
 		public static T GetComponentInAllChildren<T>(GameObject pObject) where T: Component		
 		{
@@ -224,7 +224,7 @@ namespace SolvoTix
 				}
 			}
 
-			return (null);
+			return (component);
 		} 
 
 		#endregion
