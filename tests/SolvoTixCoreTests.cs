@@ -75,7 +75,10 @@ public class SolvoTixCoreTests
 		Assert.InRange(forever, 5, 10);
 
 		host.StopTimer(repeat);
+		// Reused for one call, it no longer waits the earlier pause.
 		Assert.Same(timer, host.PoolTimer(() => pooled++, 0f));
+		Engine.Frames(0.06f);
+		Assert.Equal(3, pooled);
 		int stopped = forever;
 		Engine.Frames(0.5f);
 		Assert.Equal(stopped, forever);
@@ -87,6 +90,14 @@ public class SolvoTixCoreTests
 		Assert.Equal(0f, clock.deltaTime);
 		Engine.Frame();
 		Assert.Equal(0.02f, clock.deltaTime, 4);
+
+		// Also when Init comes before its first Update, as the ad controller calls it.
+		Reset();
+		Engine.Frame();
+		clock = CTimer.Instance;
+		clock.Init();
+		Engine.Frame();
+		Assert.Equal(0f, clock.deltaTime);
 	}
 
 	[Fact]

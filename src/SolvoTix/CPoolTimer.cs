@@ -83,10 +83,12 @@ namespace SolvoTix {
 			}else{
 				this.targetCount = null;
 			}
-			// When no pause is passed, the earlier value is kept. Only the single-shot form omits
-			// it, and that form stops after one call.
+			// When no pause is passed (the single-shot form), it is 0, so the one call comes right
+			// after the delay.
 			if (pPause != null) {
                 this.pause = (float) pPause;
+			}else{
+				this.pause = 0;
 			}
 			this.timer = 0;
 			this.currentCount = 0;

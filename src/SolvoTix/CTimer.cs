@@ -26,7 +26,7 @@ namespace SolvoTix {
         }
 
         public void Init() {
-            this.isFirstFrame = false;
+            this.isFirstFrame = true;
         }
     }
 }
