@@ -134,6 +134,10 @@ public class SolvoTixCoreTests
 		Assert.Equal(1, changes);
 		Assert.Equal("Tag", day.text);
 		Assert.Equal("Night", night.text);
+
+		// A key marked new in English too has no text, formatted or not.
+		Field(typeof(CTranslation), "defaultTranslationData").SetValue(translation, new CTranslationData("xx"));
+		Assert.Null(translation.GetText("DayController.Night", 1));
 	}
 
 	[Fact]

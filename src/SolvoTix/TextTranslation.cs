@@ -133,7 +133,7 @@ namespace SolvoTix {
 			}
 
 			string text = GetText(key);
-			return string.Format(text, args);
+			return text == null ? null : string.Format(text, args);
 		}
 
 		public void ChangeLanguage(string lang)
