@@ -37,6 +37,7 @@ public class LibraryTests
 		Assert.Equal("1 234 567", 1234567.ToFormatedString());
 		Assert.Equal("-1 234", (-1234).ToFormatedString());
 		Assert.Equal("1 235", 1234.6f.ToFormatedString());
+		Assert.Equal("0", 0.4f.ToFormatedString());
 		Assert.Equal("9 223 372 036 854 775 807", long.MaxValue.ToFormatedString());
 	}
 

@@ -55,7 +55,7 @@ namespace SolvoTix {
 
         /// <summary>
         /// Formats with no decimal point round to a whole number: 1234.6 gives "1 235", and 12.7
-        /// under the default "#" gives "13".
+        /// under the default "0" gives "13".
         /// </summary>
         public static string ToFormatedString(this float pNumber) {
             switch(CMathUtils.DigitsCount(pNumber)) {
@@ -108,7 +108,7 @@ namespace SolvoTix {
 				case 39:
 					return pNumber.ToString("### ### ### ### ### ### ### ### ### ### ### ### ###");
                 default:
-					return pNumber.ToString("#");
+					return pNumber.ToString("0");
 			}
 		}
 		
