@@ -19,7 +19,7 @@ public class SolvoTixUiTests
 		Reset();
 		// A string saved by an earlier run, in the stand-in's file.
 		File.WriteAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_DATA_PATH"), "PlayerPrefs.json"), "{\"bestScore\":\"s:42\"}");
-		Text saved = null, countdown = null;
+		Text saved = null, countdown = null, again = null;
 		int finished = 0;
 		var done = new UnityEvent();
 		done.AddListener(() => finished++);
@@ -29,6 +29,8 @@ public class SolvoTixUiTests
 			Add<CTextPlayerPrefs>(saved.gameObject, "key", "bestScore");
 			countdown = Add<Text>("Countdown");
 			Add<CTextCountdown>(countdown.gameObject, "seconds", 2, "format", "{3}", "countDownFinished", done);
+			again = Add<Text>("Again");
+			Add<CTextCountdown>(again.gameObject, "seconds", 2, "format", "{3}", "once", false);
 		});
 		Engine.Frame();
 		Assert.Equal("42", saved.text);
@@ -36,6 +38,10 @@ public class SolvoTixUiTests
 		Engine.Frames(1.1f);
 		Assert.Equal("1", countdown.text);
 		Assert.Equal(0, finished);
+		// One that starts on each enable starts again when shown after a hide mid-count.
+		again.gameObject.SetActive(false);
+		again.gameObject.SetActive(true);
+		Assert.Equal("2", again.text);
 		Engine.Frames(1.1f);
 		Assert.Equal("0", countdown.text);
 		Engine.Frames(2f);

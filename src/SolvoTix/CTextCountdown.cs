@@ -42,6 +42,8 @@ namespace SolvoTix {
 
 		void OnEnable(){
 			if (!once) {
+				// A hide stopped the timer with the object's coroutines, so counting is cleared.
+				counting = false;
 				Start(seconds);
 			}
 		}
