@@ -19,7 +19,7 @@ public class SolvoTixUiTests
 		Reset();
 		// A string saved by an earlier run, in the stand-in's file.
 		File.WriteAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_DATA_PATH"), "PlayerPrefs.json"), "{\"bestScore\":\"s:42\"}");
-		Text saved = null, countdown = null;
+		Text saved = null, countdown = null, again = null;
 		int finished = 0;
 		var done = new UnityEvent();
 		done.AddListener(() => finished++);
@@ -29,6 +29,8 @@ public class SolvoTixUiTests
 			Add<CTextPlayerPrefs>(saved.gameObject, "key", "bestScore");
 			countdown = Add<Text>("Countdown");
 			Add<CTextCountdown>(countdown.gameObject, "seconds", 2, "format", "{3}", "countDownFinished", done);
+			again = Add<Text>("Again");
+			Add<CTextCountdown>(again.gameObject, "seconds", 2, "format", "{3}", "once", false);
 		});
 		Engine.Frame();
 		Assert.Equal("42", saved.text);
@@ -36,9 +38,22 @@ public class SolvoTixUiTests
 		Engine.Frames(1.1f);
 		Assert.Equal("1", countdown.text);
 		Assert.Equal(0, finished);
+		// One that starts on each enable starts again when shown after a hide mid-count.
+		again.gameObject.SetActive(false);
+		again.gameObject.SetActive(true);
+		Assert.Equal("2", again.text);
 		Engine.Frames(1.1f);
 		Assert.Equal("0", countdown.text);
+		Engine.Frames(2f);
 		Assert.Equal(1, finished);
+
+		// Stopped and started again, it still counts one a second.
+		CTextCountdown timer = countdown.GetComponent<CTextCountdown>();
+		timer.Start(3);
+		timer.Stop();
+		timer.Start(3);
+		Engine.Frames(1.1f);
+		Assert.Equal("2", countdown.text);
 	}
 
 	[Fact]
@@ -77,6 +92,25 @@ public class SolvoTixUiTests
 
 		// One go out and back: at 0.3 s a second one would be half out.
 		Engine.Frames(0.2f);
+		Assert.Equal(1f, blink.color.a);
+		Assert.Equal(Vector3.one, pulse.localScale);
+		Assert.Equal(Vector3.zero, move.localPosition);
+
+		// Started again they go out again; stopped halfway they stay at rest.
+		var blinking = blink.GetComponent<CAlphaAnimationComponent>();
+		var pulsing = pulse.GetComponent<CScaleAnimationComponent>();
+		var moving = move.GetComponent<CMovingAnimationComponent>();
+		blinking.StartBlinking();
+		pulsing.StartPulse();
+		moving.StartMoving();
+		Engine.Frames(0.04f);
+		Assert.InRange(blink.color.a, 0.4f, 0.8f);
+		Assert.InRange(pulse.localScale.x, 1.2f, 1.6f);
+		Assert.InRange(move.localPosition.x, 2f, 6f);
+		blinking.StopBlinking();
+		pulsing.StopPulse();
+		moving.StopMoving();
+		Engine.Frames(0.1f);
 		Assert.Equal(1f, blink.color.a);
 		Assert.Equal(Vector3.one, pulse.localScale);
 		Assert.Equal(Vector3.zero, move.localPosition);
