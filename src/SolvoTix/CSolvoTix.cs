@@ -15,6 +15,11 @@ namespace SolvoTix
 		/// </summary>
 		private static readonly DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);		
 		
+		/// <summary>
+		/// One generator for every pick, so picks made in the same instant still differ.
+		/// </summary>
+		private static readonly System.Random random = new System.Random();
+		
 		#region Logging and warning methods
 		
 		/// <summary>
@@ -177,8 +182,6 @@ namespace SolvoTix
 
 		public static T RandomEnumValue<T>(Array array) 
 		{
-			System.Random random = new System.Random();
-			
 			// Enum.GetValues lists aliased names separately, so an aliased value is picked more
 			// often. An enum with no members throws here.
 			return (T) array.GetValue (random.Next(array.Length));
