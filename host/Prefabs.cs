@@ -1,4 +1,4 @@
-// The engine's part: the game's prefabs, built in code (shared/PLAN.md section 3).
+// The engine's part: the game's prefabs, built in code.
 using CraftingDead;
 using SolvoTix;
 using UnityEngine;

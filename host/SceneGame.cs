@@ -1,4 +1,4 @@
-// The engine's part: the "Game" scene, built in code (shared/PLAN.md section 3).
+// The engine's part: the "Game" scene, built in code.
 using System.Collections.Generic;
 using CraftingDead;
 using SolvoTix;

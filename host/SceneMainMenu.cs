@@ -1,4 +1,4 @@
-// The engine's part: the "MainMenu" scene, built in code (shared/PLAN.md section 3).
+// The engine's part: the "MainMenu" scene, built in code.
 using CraftingDead;
 using UnityEngine;
 using UnityEngine.Events;
