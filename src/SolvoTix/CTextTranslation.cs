@@ -48,11 +48,11 @@ namespace SolvoTix {
 
 				private void OnLanguageChanged(CTranslation trans)
 				{
-						string pValue = trans.GetText(key);
+						string text = trans.GetText(key);
 
 						// A null text leaves the current label unchanged.
-						if (pValue != null)
-								SetText(pValue);
+						if (text != null)
+								SetText(text);
 				}
 		}
 
