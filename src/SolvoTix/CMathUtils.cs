@@ -21,7 +21,7 @@ namespace SolvoTix {
 			if (pDivisor == 0)
 				return 0;
 
-			return (int)(pDivident/pDivisor);
+			return pDivident/pDivisor;
 		}
 
 		/// <summary>
