@@ -283,9 +283,7 @@ namespace SolvoTix
 		public static Sprite Texture2DToSprite(Texture2D pTexture)
 		{
 			// Uses the whole texture with a centred pivot.
-			Sprite sprite = Sprite.Create(pTexture, new Rect(0, 0, pTexture.width, pTexture.height), new Vector2(.5f, .5f));
-			
-			return sprite;
+			return Sprite.Create(pTexture, new Rect(0, 0, pTexture.width, pTexture.height), new Vector2(.5f, .5f));
 		}
 
 		public static bool IsWithin(this int pValue, int pMinimum, int pMaximum)
