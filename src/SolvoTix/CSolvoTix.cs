@@ -246,7 +246,7 @@ namespace SolvoTix
 		/// <summary>
 		/// Returns TRUE if another transform is within a forward-facing angle of a root transform
 		/// </summary>
-		public static bool IsInForwardCone(Transform pRoot, Transform pPoint, float pRadius)
+		public static bool IsInForwardCone(Transform pRoot, Transform pPoint, float pAngle)
    		{
 			Vector3 look= pPoint.position - pRoot.position;
 			Vector3 fwd	= pRoot.forward;
@@ -256,10 +256,10 @@ namespace SolvoTix
 
             float angle	= Vector3.Angle(look, fwd);
 		
-            // pRadius is the full cone angle in degrees: 90 accepts up to 45° either side.
+            // pAngle is the full cone angle in degrees: 90 accepts up to 45° either side.
             // Vector3.Angle returns 0 for a zero vector, so a point directly above or below counts
             // as inside.
-            if (angle <= pRadius / 2)
+            if (angle <= pAngle / 2)
             {
 				return (true);                
 			}
