@@ -34,8 +34,8 @@ namespace SolvoTix {
 			return lRet;
         }
 
-		public static void StopTimer(this MonoBehaviour pMono, IEnumerator pDelegate) {
-			pMono.StopCoroutine(pDelegate);
+		public static void StopTimer(this MonoBehaviour pMono, IEnumerator pTimer) {
+			pMono.StopCoroutine(pTimer);
 		}
 
 		/// <summary>
