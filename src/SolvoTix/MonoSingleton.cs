@@ -43,7 +43,7 @@ namespace SolvoTix {
 	
 			// Choose the first object of the type to persist instance in singleton
 
-			T[]	objects = (T[]) GameObject.FindObjectsOfType<T>();
+			T[]	objects = GameObject.FindObjectsOfType<T>();
 
 			if (objects.Length > 0) {
 				// Check if object count
