@@ -26,7 +26,7 @@ namespace SolvoTix.Sound
 				{
 						T comp = gameObject.GetComponent<T>();
 						if (comp != null) {
-								componentObject = gameObject.GetComponent<T>() as UnityEngine.Object;
+								componentObject = gameObject.GetComponent<T>();
 								componentType = gameObject.GetComponent<T>().GetType();
 								return true;
 						}
