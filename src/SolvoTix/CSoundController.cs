@@ -262,9 +262,7 @@ namespace SolvoTix {
 						if (pGameObject == null) {
 								pGameObject = gameObject;
 						}
-						CSoundHandle soundHandle = GetHandle(pSoundName, pGameObject);
-
-						return soundHandle;
+						return GetHandle(pSoundName, pGameObject);
 				}
 				#endregion
 
