@@ -117,8 +117,8 @@ namespace SolvoTix {
 			GUILayout.Label("FPS : " + this.fps, this.fpsCounterStyle);
 			GUILayout.Label("Debugger output:", this.logStyle);
 			if (CDebugLive.stack.Count > 0){
-				foreach(KeyValuePair<string, string> sub in CDebugLive.stack.Reverse()){
-					GUILayout.Label(sub.Key + ": " + sub.Value, this.logStyle);
+				foreach(KeyValuePair<string, string> entry in CDebugLive.stack.Reverse()){
+					GUILayout.Label(entry.Key + ": " + entry.Value, this.logStyle);
 				}
 			}
 			GUILayout.EndVertical();
