@@ -55,8 +55,7 @@ public class CNpcManager : CMonoBehaviour {
     private int startingNPCCount {
 		get {
             float rate = (MonoSingleton<CInGameController>.GetInstance().world.worldSize - 1);
-            int count = (int)(8 * (rate / refSize));
-            return count;
+            return (int)(8 * (rate / refSize));
         }
 	}
 
@@ -66,8 +65,7 @@ public class CNpcManager : CMonoBehaviour {
 	private int maxNPCCount {
 		get{
             float rate = (MonoSingleton<CInGameController>.GetInstance().world.worldSize - 1);
-            int count = (int)(16 * (rate / refSize));
-            return count;
+            return (int)(16 * (rate / refSize));
         }
 	}
 
@@ -180,9 +178,9 @@ public class CNpcManager : CMonoBehaviour {
 		npc.transform.SetParent(transform, true);
 		npc.name = npcPrefab.name;
 
-		var msc = npc.GetComponent<CNpcBase>();
-		msc.Spawn(pMovingState, pDamageHandler);
-		npcList.Add(msc);
+		var npcComponent = npc.GetComponent<CNpcBase>();
+		npcComponent.Spawn(pMovingState, pDamageHandler);
+		npcList.Add(npcComponent);
     }
 
 	/// <summary>
