@@ -158,10 +158,10 @@ namespace CraftingDead
 
 				// Together with the centre line, this builds a diamond of radius leafsHeight. The
 				// row width shrinks by one per step away from x.
-				int num2 = leafsHeight - 1;
+				int rowHalfWidth = leafsHeight - 1;
 				for (int j = 1; j <= leafsHeight; j++)
 				{
-					for (int k = -num2; k <= num2; k++)
+					for (int k = -rowHalfWidth; k <= rowHalfWidth; k++)
 					{
 						if (Random.Range(0, 4) == 0)
 						{
@@ -180,7 +180,7 @@ namespace CraftingDead
 							world.CreateBlock(pLeafsType, x - j, y, z - k, true, false, true, EDirection.Front);
 						}
 					}
-					num2--;
+					rowHalfWidth--;
 				}
 				y++;
 			}
@@ -194,10 +194,10 @@ namespace CraftingDead
 					world.CreateBlock(pLeafsType, x, y, z + i, true, false, true, EDirection.Front);
 				}
 
-				int num2 = leafsHeight - 1;
+				int rowHalfWidth = leafsHeight - 1;
 				for (int j = 1; j <= leafsHeight; j++)
 				{
-					for (int k = -num2; k <= num2; k++)
+					for (int k = -rowHalfWidth; k <= rowHalfWidth; k++)
 					{
 						world.CreateBlock(pLeafsType, x + j, y, z + k, true, false, true, EDirection.Front);
 						world.CreateBlock(pLeafsType, x + j, y, z - k, true, false, true, EDirection.Front);
@@ -228,7 +228,7 @@ namespace CraftingDead
 							break;
 						}
 					}
-					num2--;
+					rowHalfWidth--;
 				}
 				y++;
 			}
