@@ -235,11 +235,10 @@ public class CFPSTouchController : CMonoBehaviour {
         pQuaternion.z /= pQuaternion.w;
         pQuaternion.w = 1.0f;
 
-	    const float s = 180/Mathf.PI;
-        var angleX = 2.0f*s*Mathf.Atan(pQuaternion.x);
+        var angleX = 2.0f*Mathf.Rad2Deg*Mathf.Atan(pQuaternion.x);
 
         angleX = Mathf.Clamp (angleX, minimumRotationY, maximumRotationY);
-        pQuaternion.x = Mathf.Tan(0.5f*angleX/s);
+        pQuaternion.x = Mathf.Tan(0.5f*angleX/Mathf.Rad2Deg);
         return pQuaternion;
     }
 
