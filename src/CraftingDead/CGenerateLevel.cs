@@ -98,7 +98,6 @@ namespace CraftingDead
 		// Editor hra by nemala generovat stromy/minerale a travu okolo
 		private void GenerateVerticalChunks(float[][] pTerrain, int pChunkPosX, int pChunkPosZ)
 		{
-			CWorld world = this.world;
 			int size = world.worldSize;
 			int worldHalfSize = world.worldHalfSize;
 			// The first and last chunk can stick out past the world edge, so the loop bounds are
