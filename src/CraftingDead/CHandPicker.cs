@@ -139,9 +139,9 @@ public class CHandPicker : CMonoBehaviour {
 	}
 	
 	private void BuildHandle (RaycastHit pHit) {
-		var canDamage = isTap && isTimeToUseHand;
+		var canBuild = isTap && isTimeToUseHand;
 		// Any tap starts the cooldown and the hand animation, even if no block gets placed.
-		if (canDamage) OnHandUsed();
+		if (canBuild) OnHandUsed();
 		
 		// Blocks can only be placed against objects whose names are listed in
 		// allowedBlocksToBuild.
@@ -157,7 +157,7 @@ public class CHandPicker : CMonoBehaviour {
 
 		// The placement is skipped if any collider, such as the player or a zombie, is within 0.4
 		// of the cell center.
-		if (canDamage && Physics.OverlapSphere(position.ToVector3(), 0.4f).Length == 0) {
+		if (canBuild && Physics.OverlapSphere(position.ToVector3(), 0.4f).Length == 0) {
 			var success = world.CreateBlock(handBlock.type, position, true, false, true,
                                             fpsTouchController.ComputeBlockDirection(frontSide));
 			if (success) {
