@@ -96,8 +96,8 @@ namespace CraftingDead
                     chunksBlocks.Add(item.Value.GetBlocksType());
                 }
 
-                CSerializedPoi sp = new CSerializedPoi(chunksBlocks);
-                this.craftingDead.storage.SavePOI(sp, this.world.worldName);
+                CSerializedPoi poi = new CSerializedPoi(chunksBlocks);
+                this.craftingDead.storage.SavePOI(poi, this.world.worldName);
             }
         }
 
