@@ -210,14 +210,14 @@ public class CNpcManager : CMonoBehaviour {
 	/// <summary>
 	/// Loaded NPCs obey the same cap and mode rules, so saved entries past the cap are dropped.
 	/// </summary>
-	public void Load(SerializedNp pNpcData) {
+	public void Load(CSerializedNPCList pNpcData) {
 		foreach (var data in pNpcData.npcs) {
 			GenerateNPC(data.type, data.position, data.rotation, data.state,
                         new CDamageHandler(data.health, data.armor, EDamageType.DamageEnemy));
 		}
 	}
 
-	public SerializedNp Save() {
+	public CSerializedNPCList Save() {
 		var npcs = new List<CSerializedNPC>();
 
 		foreach (var npc in npcList) {
@@ -233,7 +233,7 @@ public class CNpcManager : CMonoBehaviour {
 			});
 		}
 
-		return new SerializedNp(npcs);
+		return new CSerializedNPCList(npcs);
 	}
 }
 

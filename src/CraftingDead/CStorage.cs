@@ -224,7 +224,7 @@ namespace CraftingDead
 
   public void SaveNPCs(string pWorldName)
   {
-    SerializedNp vData = CInGameController.GetInstance().npcManager.Save();
+    CSerializedNPCList vData = CInGameController.GetInstance().npcManager.Save();
     string vSavePath = GetWorldFolderName(pWorldName) + "NPC";
 
     SaveJsonData(vSavePath, vData);
@@ -240,7 +240,7 @@ namespace CraftingDead
       return;
     }
 
-    SerializedNp vSave = LoadJsonData<SerializedNp>(vSaveFile);
+    CSerializedNPCList vSave = LoadJsonData<CSerializedNPCList>(vSaveFile);
 
     CInGameController.GetInstance().npcManager.Load(vSave);
   }

@@ -7,11 +7,11 @@ namespace CraftingDead
 	/// Every living NPC, for the "NPC" file.
 	/// </summary>
 	[Serializable]
-	public class SerializedNp : IJsonSerialized
+	public class CSerializedNPCList : IJsonSerialized
 	{
 		public List<CSerializedNPC> npcs;
 
-		public SerializedNp(List<CSerializedNPC> pNpcs)
+		public CSerializedNPCList(List<CSerializedNPC> pNpcs)
 		{
 			this.npcs = pNpcs;
 		}
