@@ -31,7 +31,7 @@ namespace CraftingDead
             }
 
             // Wraps after three, so the fourth pickup reuses the first pickup's slot.
-            this.uiItemPointer = (this.uiItemPointer + 1) % 3;
+            this.uiItemPointer = (this.uiItemPointer + 1) % C_MAX_ITEMS;
         }
     }
 }
