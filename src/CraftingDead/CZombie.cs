@@ -69,10 +69,10 @@ public class CZombie : CNpcBase {
     protected bool isPlayerInDamageRange {
         get {
             var origin = transform.position + positionOffset;
-	        var h = minMovement + 0.25f;
+	        var rayLength = minMovement + 0.25f;
             var layerMask = (1 << Layer.IgnoreRaycast);
-            return Physics.Raycast(origin, transform.forward, h, layerMask)
-                   || Physics.Raycast(origin + Vector3.up, transform.forward, h, layerMask);
+            return Physics.Raycast(origin, transform.forward, rayLength, layerMask)
+                   || Physics.Raycast(origin + Vector3.up, transform.forward, rayLength, layerMask);
 	    }
     }
 
