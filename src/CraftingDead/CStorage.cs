@@ -309,9 +309,9 @@ namespace CraftingDead
       return;
     }
 
-    CSerializedPoi vLoadChunk = LoadJsonData<CSerializedPoi>(vSaveFile);
+    CSerializedPoi vLoadPoi = LoadJsonData<CSerializedPoi>(vSaveFile);
 
-    var vBlockDicts = vLoadChunk.blocks;
+    var vBlockDicts = vLoadPoi.blocks;
     foreach(var vBlockDict in vBlockDicts)
     {
       foreach(var vPosBlock in vBlockDict)
