@@ -22,8 +22,8 @@ public static class ExtensionForCollections {
         return ExtensionForCollections.RandomValue(pList, 0, pList.Count);
     }
 
-    public static T RandomValue<T>(this IList<T> pArray, int pMin, int pMax) {
-        return pArray[UnityEngine.Random.Range(pMin, pMax)];
+    public static T RandomValue<T>(this IList<T> pList, int pMin, int pMax) {
+        return pList[UnityEngine.Random.Range(pMin, pMax)];
     }
 
     public static T RandomValue<T>(this T[] pArray) {
