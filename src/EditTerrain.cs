@@ -7,11 +7,10 @@ public static class EditTerrain
 	/// </summary>
 	public static WorldPos GetBlockPos(Vector3 pos)
 	{			
-		WorldPos voxel = new WorldPos(
+		return new WorldPos(
 			                Mathf.RoundToInt(pos.x),
 			                Mathf.RoundToInt(pos.y),
 			                Mathf.RoundToInt(pos.z));
-		return voxel;
 	}
 
 	public static WorldPos GetBlockPos(RaycastHit hit, bool adjacent = false)
@@ -63,8 +62,6 @@ public static class EditTerrain
 		
 		WorldPos voxel = GetBlockPos (hit, adjacent);
 		
-		Block b = chunk.world.GetBlock (voxel.x, voxel.y, voxel.z);
-				
-		return b;
+		return chunk.world.GetBlock (voxel.x, voxel.y, voxel.z);
 	}	
 }
