@@ -4,8 +4,7 @@ namespace PrefabEvolution
     {
         public static T Create<T>() where T : class, new ()
         {
-            T t = null;
-            return t;
+            return null;
         }
 
         /// <summary>
