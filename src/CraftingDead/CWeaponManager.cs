@@ -3,7 +3,7 @@ using UnityEngine;
 namespace CraftingDead
 {
     /// <summary>
-    /// Empty placeholder; nothing else in the shown code refers to it.
+    /// Empty placeholder; nothing else refers to it.
     /// </summary>
     public class CWeaponManager : CMonoBehaviour
     {
