@@ -82,11 +82,11 @@ namespace CraftingDead
         /// </summary>
         public override void AnimateMovingObject(GameObject pGameObject, Vector3 pVec, float pTime)
         {
-            Vector3 _originalRotation = pGameObject.transform.localPosition;
+            Vector3 _originalPosition = pGameObject.transform.localPosition;
 
             if (pVec.x != 0f)
             {
-                float _original = _originalRotation.x;
+                float _original = _originalPosition.x;
                 LeanTween.moveLocalX(pGameObject, _original + pVec.x, pTime).setOnComplete(delegate
                 {
                     LeanTween.moveLocalX(pGameObject, _original, pTime);
@@ -95,7 +95,7 @@ namespace CraftingDead
 
             if (pVec.y != 0f)
             {
-                float _original = _originalRotation.y;
+                float _original = _originalPosition.y;
                 LeanTween.moveLocalY(pGameObject, _original + pVec.y, pTime).setOnComplete(delegate
                 {
                     LeanTween.moveLocalY(pGameObject, _original, pTime);
@@ -104,7 +104,7 @@ namespace CraftingDead
 
             if (pVec.z != 0f)
             {
-                float _original = _originalRotation.z;
+                float _original = _originalPosition.z;
                 LeanTween.moveLocalZ(pGameObject, _original + pVec.z, pTime).setOnComplete(delegate
                 {
                     LeanTween.moveLocalZ(pGameObject, _original, pTime);
