@@ -71,21 +71,21 @@ namespace CraftingDead {
         /// </summary>
         public override void AnimateMovingObject(GameObject pGameObject, Vector3 pVec, float pTime) {
             
-            Vector3 tempVec = pGameObject.transform.localPosition;
+            Vector3 startPos = pGameObject.transform.localPosition;
             if (pVec.x != 0) {
-                float x = tempVec.x;
+                float x = startPos.x;
                 LeanTween.moveLocalX(pGameObject, x + pVec.x, pTime).setOnComplete(() => {
                     LeanTween.moveLocalX(pGameObject, x, pTime);
                 });
             }
             if (pVec.y != 0) {
-                float y = tempVec.y;
+                float y = startPos.y;
                 LeanTween.moveLocalY(pGameObject, y + pVec.y, pTime).setOnComplete(() => {
                     LeanTween.moveLocalY(pGameObject, y, pTime);
                 });
             }
             if (pVec.z != 0) {
-                float z = tempVec.z;
+                float z = startPos.z;
                 LeanTween.moveLocalZ(pGameObject, z + pVec.z, pTime).setOnComplete(() => {
                     LeanTween.moveLocalZ(pGameObject, z, pTime);
                 });
