@@ -17,10 +17,10 @@ namespace CraftingDead
         /// All texture positions are 16 by 16 atlas tile indices; the icon comes from the front
         /// tile.
         /// </summary>
-        public C4TexturesBlockData(CPosition2 pUpTex, CPosition2 pDownText, CPosition2 pFrontTex, CPosition2 pSideTex, int pEndurance, bool pIsSolid, bool pTransparent = false, float pRange = 3f)
+        public C4TexturesBlockData(CPosition2 pUpTex, CPosition2 pDownTex, CPosition2 pFrontTex, CPosition2 pSideTex, int pEndurance, bool pIsSolid, bool pTransparent = false, float pRange = 3f)
         {
             upTex = pUpTex;
-            downTex = pDownText;
+            downTex = pDownTex;
             frontTex = pFrontTex;
             sideTex = pSideTex;
             endurance = pEndurance;

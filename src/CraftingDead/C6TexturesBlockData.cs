@@ -19,13 +19,13 @@ namespace CraftingDead
         /// <summary>
         /// Note the order: left comes before right here, the reverse of the field order.
         /// </summary>
-        public C6TexturesBlockData(CPosition2 pUpTex, CPosition2 pDownText, CPosition2 pFrontTex, CPosition2 pBackTex, CPosition2 pLeftText, CPosition2 pRightTex, CPosition2 pSpriteTex, int pEndurance, bool pIsSolid, bool pTransparent = false, float pRange = 3f)
+        public C6TexturesBlockData(CPosition2 pUpTex, CPosition2 pDownTex, CPosition2 pFrontTex, CPosition2 pBackTex, CPosition2 pLeftTex, CPosition2 pRightTex, CPosition2 pSpriteTex, int pEndurance, bool pIsSolid, bool pTransparent = false, float pRange = 3f)
         {
             upTex = pUpTex;
-            downTex = pDownText;
+            downTex = pDownTex;
             frontTex = pFrontTex;
             backTex = pBackTex;
-            leftTex = pLeftText;
+            leftTex = pLeftTex;
             rightTex = pRightTex;
             spriteTex = pSpriteTex;
             endurance = pEndurance;
