@@ -34,8 +34,8 @@ namespace CraftingDead {
             get {
                 // The atlas is treated as a 16 by 16 grid, so each cell is 1/16 = 0.0625 of the
                 // sheet; cell (3, 2) starts at UV (0.1875, 0.125).
-                Vector2 spritePos = new Vector2(tex.x * 0.0625f, tex.y * 0.0625f);
-                return new Rect(spritePos, Vector2.one * 0.0625f);
+                Vector2 spritePos = new Vector2(tex.x * CConfigBlocks.C_TILE_SIZE, tex.y * CConfigBlocks.C_TILE_SIZE);
+                return new Rect(spritePos, Vector2.one * CConfigBlocks.C_TILE_SIZE);
             }
         }
 

@@ -34,8 +34,8 @@ namespace CraftingDead {
         /// </summary>
         Rect spriteRect {
             get {
-                Vector2 spritePos = new Vector2(texPos.x * 0.0625f, texPos.y * 0.0625f);
-                return new Rect(spritePos, Vector2.one * 0.0625f);
+                Vector2 spritePos = new Vector2(texPos.x * CConfigBlocks.C_TILE_SIZE, texPos.y * CConfigBlocks.C_TILE_SIZE);
+                return new Rect(spritePos, Vector2.one * CConfigBlocks.C_TILE_SIZE);
             }
         }
 

@@ -43,8 +43,8 @@ namespace CraftingDead {
         /// </summary>
         Rect spriteRect {
             get {
-                Vector2 spritePos = new Vector2(frontTex.x * 0.0625f, frontTex.y * 0.0625f);
-                return new Rect(spritePos, Vector2.one * 0.0625f);
+                Vector2 spritePos = new Vector2(frontTex.x * CConfigBlocks.C_TILE_SIZE, frontTex.y * CConfigBlocks.C_TILE_SIZE);
+                return new Rect(spritePos, Vector2.one * CConfigBlocks.C_TILE_SIZE);
             }
         }
 

@@ -33,8 +33,8 @@ namespace CraftingDead
             {
                 // Each tile is 1/16 = 0.0625 of the atlas, so tile (3, 2) starts at UV (0.1875,
                 // 0.125).
-                Vector2 _pos = new Vector2(sideTex.x * 0.0625f, sideTex.y * 0.0625f);
-                return new Rect(_pos, Vector2.one * 0.0625f);
+                Vector2 _pos = new Vector2(sideTex.x * CConfigBlocks.C_TILE_SIZE, sideTex.y * CConfigBlocks.C_TILE_SIZE);
+                return new Rect(_pos, Vector2.one * CConfigBlocks.C_TILE_SIZE);
             }
         }
 

@@ -34,8 +34,8 @@ namespace CraftingDead
             get
             {
                 // Tile (4, 1) gives a rect at UV (0.25, 0.0625) sized 0.0625 square.
-                Vector2 _pos = new Vector2(frontTex.x * 0.0625f, frontTex.y * 0.0625f);
-                return new Rect(_pos, Vector2.one * 0.0625f);
+                Vector2 _pos = new Vector2(frontTex.x * CConfigBlocks.C_TILE_SIZE, frontTex.y * CConfigBlocks.C_TILE_SIZE);
+                return new Rect(_pos, Vector2.one * CConfigBlocks.C_TILE_SIZE);
             }
         }
 

@@ -40,8 +40,8 @@ namespace CraftingDead
             {
                 // The icon uses spriteTex, so it may differ from every face; tile (0, 5) maps to
                 // UV (0, 0.3125).
-                Vector2 _pos = new Vector2(spriteTex.x * 0.0625f, spriteTex.y * 0.0625f);
-                return new Rect(_pos, Vector2.one * 0.0625f);
+                Vector2 _pos = new Vector2(spriteTex.x * CConfigBlocks.C_TILE_SIZE, spriteTex.y * CConfigBlocks.C_TILE_SIZE);
+                return new Rect(_pos, Vector2.one * CConfigBlocks.C_TILE_SIZE);
             }
         }
 
