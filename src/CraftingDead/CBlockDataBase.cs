@@ -130,10 +130,10 @@ namespace CraftingDead
             Vector2[] _vectors = new Vector2[4];
             CPosition2 _position = TexturePosition(pDirection);
 
-            _vectors[0] = new Vector2(0.0625f * _position.x + 0.0625f, 0.0625f * _position.y);
-            _vectors[1] = new Vector2(0.0625f * _position.x + 0.0625f, 0.0625f * _position.y + 0.0625f);
-            _vectors[2] = new Vector2(0.0625f * _position.x, 0.0625f * _position.y + 0.0625f);
-            _vectors[3] = new Vector2(0.0625f * _position.x, 0.0625f * _position.y);
+            _vectors[0] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x + CConfigBlocks.C_TILE_SIZE, CConfigBlocks.C_TILE_SIZE * _position.y);
+            _vectors[1] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x + CConfigBlocks.C_TILE_SIZE, CConfigBlocks.C_TILE_SIZE * _position.y + CConfigBlocks.C_TILE_SIZE);
+            _vectors[2] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x, CConfigBlocks.C_TILE_SIZE * _position.y + CConfigBlocks.C_TILE_SIZE);
+            _vectors[3] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x, CConfigBlocks.C_TILE_SIZE * _position.y);
 
             return _vectors;
         }
@@ -147,12 +147,12 @@ namespace CraftingDead
             Vector2[] _vectors = new Vector2[4];
             CPosition2 _position = TexturePosition(pDirection);
 
-            float _offset = (left ? 1 : 2) * 0.03125f;
+            float _offset = (left ? 1 : 2) * CConfigBlocks.C_TILE_HALF_SIZE;
 
-            _vectors[0] = new Vector2(0.0625f * _position.x + _offset, 0.0625f * _position.y);
-            _vectors[1] = new Vector2(0.0625f * _position.x + _offset, 0.0625f * _position.y + 0.0625f);
-            _vectors[2] = new Vector2(0.0625f * _position.x + _offset - 0.03125f, 0.0625f * _position.y + 0.0625f);
-            _vectors[3] = new Vector2(0.0625f * _position.x + _offset - 0.03125f, 0.0625f * _position.y);
+            _vectors[0] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x + _offset, CConfigBlocks.C_TILE_SIZE * _position.y);
+            _vectors[1] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x + _offset, CConfigBlocks.C_TILE_SIZE * _position.y + CConfigBlocks.C_TILE_SIZE);
+            _vectors[2] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x + _offset - CConfigBlocks.C_TILE_HALF_SIZE, CConfigBlocks.C_TILE_SIZE * _position.y + CConfigBlocks.C_TILE_SIZE);
+            _vectors[3] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x + _offset - CConfigBlocks.C_TILE_HALF_SIZE, CConfigBlocks.C_TILE_SIZE * _position.y);
 
             return _vectors;
         }
@@ -166,13 +166,13 @@ namespace CraftingDead
             Vector2[] _vectors = new Vector2[4];
             CPosition2 _position = TexturePosition(pDirection);
 
-            float _offsetX = (left ? 1 : 2) * 0.03125f;
-            float _offsetY = (down ? 1 : 2) * 0.03125f;
+            float _offsetX = (left ? 1 : 2) * CConfigBlocks.C_TILE_HALF_SIZE;
+            float _offsetY = (down ? 1 : 2) * CConfigBlocks.C_TILE_HALF_SIZE;
 
-            _vectors[0] = new Vector2(0.0625f * _position.x + _offsetX, 0.0625f * _position.y + _offsetY - 0.03125f);
-            _vectors[1] = new Vector2(0.0625f * _position.x + _offsetX, 0.0625f * _position.y + _offsetY);
-            _vectors[2] = new Vector2(0.0625f * _position.x + _offsetX - 0.03125f, 0.0625f * _position.y + _offsetY);
-            _vectors[3] = new Vector2(0.0625f * _position.x + _offsetX - 0.03125f, 0.0625f * _position.y + _offsetY - 0.03125f);
+            _vectors[0] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x + _offsetX, CConfigBlocks.C_TILE_SIZE * _position.y + _offsetY - CConfigBlocks.C_TILE_HALF_SIZE);
+            _vectors[1] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x + _offsetX, CConfigBlocks.C_TILE_SIZE * _position.y + _offsetY);
+            _vectors[2] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x + _offsetX - CConfigBlocks.C_TILE_HALF_SIZE, CConfigBlocks.C_TILE_SIZE * _position.y + _offsetY);
+            _vectors[3] = new Vector2(CConfigBlocks.C_TILE_SIZE * _position.x + _offsetX - CConfigBlocks.C_TILE_HALF_SIZE, CConfigBlocks.C_TILE_SIZE * _position.y + _offsetY - CConfigBlocks.C_TILE_HALF_SIZE);
 
             return _vectors;
         }
