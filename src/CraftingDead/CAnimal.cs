@@ -11,9 +11,9 @@ namespace CraftingDead
 			{
 				// The point mirrored from the attacker through the animal, levelled to the animal's
 				// own height, so it looks away from the attacker.
-				Vector3 vector = 2 * this.transform.position - this.damageHandler.lastDamageSource.position;
-				vector.y = this.transform.position.y;
-				this.transform.LookAt(vector);
+				Vector3 lookTarget = 2 * this.transform.position - this.damageHandler.lastDamageSource.position;
+				lookTarget.y = this.transform.position.y;
+				this.transform.LookAt(lookTarget);
 				return;
 			}
 			MakeRandomDecision();
