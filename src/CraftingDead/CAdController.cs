@@ -162,11 +162,11 @@ namespace CraftingDead
             screen.Hide();
         }
 
-        private void AnalyticsSendAdEvent(string pAddName)
+        private void AnalyticsSendAdEvent(string pAdName)
         {
             MonoSingletonPersistent<CGoogleAnalytics>.Instance.SendLogEvent(new EventHitBuilder()
                     .SetEventCategory("AdImpression")
-                    .SetEventAction(pAddName)
+                    .SetEventAction(pAdName)
                     .SetEventValue(0));
         }
     }
