@@ -279,9 +279,7 @@ namespace CraftingDead
 			// Null when the kind has no entry in blocks.
 			if ( blocks.TryGetValue ( pBlockType, out lData ) )
 			{
-				Sprite lSprite = lData.sprite;
-
-				return lSprite;
+				return lData.sprite;
 			}
 
 			return null;
