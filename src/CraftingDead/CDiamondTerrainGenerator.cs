@@ -40,7 +40,7 @@ namespace CraftingDead
 			{
 				// Noise shrinks in proportion to the step: with span 1, noise 6, gridSize 64, step
 				// 32 gets ±3.
-				float noiseHeight = (pMax - pMin) * pNoise * ((float)chunkSize / (float)gridSize);
+				float noiseHeight = (pMax - pMin) * pNoise * ((float)chunkSize / gridSize);
 
 				for (int y = 0; y < gridSize; y += chunkSize)
 				{
